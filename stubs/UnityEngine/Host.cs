@@ -114,6 +114,18 @@ namespace UnityEngine
 				if (b.started && b.enabled && b.owner.activeInHierarchy && !b.destroyed) Call(b, method);
 		}
 
+		/// <summary>The phone sends the game to the background (true) or brings it back (false).</summary>
+		public static void Pause(bool paused)
+		{
+			foreach (MonoBehaviour b in Live())
+			{
+				MethodInfo m = FindMethod(b.GetType(), "OnApplicationPause");
+				if (m == null) continue;
+				object r = m.Invoke(b, m.GetParameters().Length == 0 ? null : new object[] { paused });
+				if (r is IEnumerator) b.StartCoroutine((IEnumerator)r);
+			}
+		}
+
 		internal static List<MonoBehaviour> Live()
 		{
 			List<MonoBehaviour> list = new List<MonoBehaviour>();

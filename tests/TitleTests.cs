@@ -1,0 +1,45 @@
+using Xunit;
+
+public class TitleTests
+{
+	[Fact]
+	public void StartPlaysLogoThenTitle()
+	{
+		using Phone phone = new Phone();
+		string output = phone.Run("wait 1\nscreen\nwait 1.5\nscreen");
+		Assert.Contains("[scene] Logo", output);
+		int title = output.IndexOf("[scene] TitleScene");
+		Assert.True(title > output.IndexOf("> wait 1.5"));
+		Assert.Contains("\"Touch..\"", output.Substring(title));
+	}
+
+	[Fact]
+	public void SignInLoadsMenuAndFailsOffline()
+	{
+		using Phone phone = new Phone();
+		string output = phone.Run("offline on\ntap start\nscreen\nwait 1\nscreen\noffline off\ntap start\nwait 1\nstate", "TitleScene");
+		string[] parts = output.Split("> offline off");
+		Assert.Contains("\"Loading user info...\"", parts[0]);
+		Assert.Contains("\"Failed loading...\"", parts[0]);
+		Assert.DoesNotContain("[scene] MenuScene", parts[0]);
+		Assert.Contains("[scene] MenuScene", parts[1]);
+		Assert.Contains("scene MenuScene", parts[1]);
+	}
+
+	[Fact]
+	public void StoreLinkOpensMarket()
+	{
+		using Phone phone = new Phone();
+		Assert.Contains("[url] market://details?id=com.example.app", phone.Run("tap linkbtn", "TitleScene"));
+	}
+
+	[Fact]
+	public void NewGameIsSavedAndLoadedAfterRestart()
+	{
+		using Phone phone = new Phone();
+		string first = phone.Run("state", "TitleScene");
+		Assert.Contains("mineral 15000, gas 8000, thunder 1500, elf 2", first);
+		phone.Run("tap start\nwait 1\nload TitleScene");
+		Assert.Equal(15000, phone.Value("GameVar", "Mineral"));
+	}
+}
