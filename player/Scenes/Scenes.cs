@@ -12,7 +12,13 @@ public static partial class Scenes
 		Host.Scenes["Logo"] = Logo;
 		Host.Scenes["TitleScene"] = Title;
 		Host.Scenes["MenuScene"] = Menu;
+		Host.Scenes["StoreScene"] = Store;
+		Host.Scenes["BridgeScene"] = Bridge;
+		Host.Scenes["SearchScene"] = Search;
+		Host.Scenes["example1"] = Battle;
 		Prefabs();
+		MenuPrefabs();
+		BattlePrefabs();
 	}
 
 	// Art, sound and fonts are blank placeholders.
@@ -67,12 +73,16 @@ public static partial class Scenes
 		Box("linkbtn", new Vector3(3, 2, 0), new Vector3(1, 1, 1), null, "linkbtn");
 	}
 
-	static void Menu()
-	{
-	}
-
+	// The notice popup that every scene opens.
 	static void Prefabs()
 	{
+		Host.Asset("noti_popup_ctr", root =>
+		{
+			GameObject normal = Obj("normal", Vector3.zero, root, null, false);
+			CtrNotiPopUp noti = root.AddComponent<CtrNotiPopUp>();
+			noti.txt = Obj("txt", Vector3.zero, normal).AddComponent<TextMesh>();
+			noti.aCircle = Obj("aCircle", Vector3.zero, normal);
+		});
 	}
 
 	public static string State()

@@ -1,0 +1,13 @@
+// The MenuScene scene.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void Menu()
+	{
+	}
+
+	static void MenuPrefabs()
+	{
+	}
+}

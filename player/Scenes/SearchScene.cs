@@ -1,0 +1,9 @@
+// The SearchScene scene.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void Search()
+	{
+	}
+}

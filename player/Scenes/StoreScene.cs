@@ -1,0 +1,9 @@
+// The StoreScene scene.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void Store()
+	{
+	}
+}
