@@ -30,6 +30,7 @@ public sealed class Phone : IDisposable
 		game?.Unload();
 		game = new GameCopy();
 		Assembly player = game.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, "Player.dll"));
+		game.LoadFromAssemblyName(new AssemblyName("Stubs"));
 		foreach (string item in paidItems) Value("UnityEngine.AndroidJavaObject", "PaidItems").GetType().GetMethod("Add").Invoke(Value("UnityEngine.AndroidJavaObject", "PaidItems"), new object[] { item });
 		StringWriter output = new StringWriter();
 		player.GetType("Player").GetMethod("Run").Invoke(null, new object[] { new StringReader(commands), output, scene });

@@ -16,7 +16,9 @@ namespace UnityEngine
 			if (methodName == "BuyItem")
 			{
 				string item = (string)args[0];
-				if (PaidItems.Remove(item)) { UnitySendMessage("AndroidManager", "PurchaseResult", "ok"); UnitySendMessage("AndroidManager", "PurchaseOk", item); }
+				bool paid = PaidItems.Remove(item);
+				Host.Event("[billing] " + item + (paid ? " ok" : " cancel"));
+				if (paid) { UnitySendMessage("AndroidManager", "PurchaseResult", "ok"); UnitySendMessage("AndroidManager", "PurchaseOk", item); }
 				else { UnitySendMessage("AndroidManager", "PurchaseResult", "cancel"); UnitySendMessage("AndroidManager", "PurchaseCancel", item); }
 			}
 			else if (methodName == "checkNetwork")
