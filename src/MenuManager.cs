@@ -912,21 +912,21 @@ public class MenuManager : MonoBehaviour
                     {
                         if (GameVar.ANDROID)
                         {
-                            AndroidManager.Instance.Buy("remove_ads");
+                            AndroidManager.Instance.Buy("product04");
                         }
                     }
                     else if (hit.transform.tag == "buybtnfewmineral")
                     {
                         if (GameVar.ANDROID)
                         {
-                            AndroidManager.Instance.Buy("few_mineral");
+                            AndroidManager.Instance.Buy("product01");
                         }
                     }
                     else if (hit.transform.tag == "buybtnmanymineral")
                     {
                         if (GameVar.ANDROID)
                         {
-                            AndroidManager.Instance.Buy("many_mineral");
+                            AndroidManager.Instance.Buy("product02");
                         }
                     }
                     else if (hit.transform.tag == "closebtn")
