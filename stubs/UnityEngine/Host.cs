@@ -100,11 +100,12 @@ namespace UnityEngine
 				if (!go.destroyed && go.transform.parentT == null && !go.keepOnLoad) go.DestroyNow();
 			Scene = name;
 			Event("[scene] " + name);
+			List<GameObject> kept = new List<GameObject>(Objects);
 			Building = true;
 			try { build(); }
 			finally { Building = false; }
 			foreach (GameObject go in Objects.ToArray())
-				if (go.activeInHierarchy)
+				if (go.activeInHierarchy && !kept.Contains(go))
 					foreach (MonoBehaviour b in Behaviours(go, true)) Enable(b);
 		}
 
