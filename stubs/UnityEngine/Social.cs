@@ -17,6 +17,18 @@ namespace UnityEngine.SocialPlatforms
 		void ReportProgress(string achievementID, double progress, Action<bool> callback);
 		void ShowAchievementsUI();
 	}
+
+	// Unity's default platform until a plugin activates another: reports need a signed-in user.
+	public class Local : ISocialPlatform, ILocalUser
+	{
+		bool signedIn;
+		public ILocalUser localUser { get { return this; } }
+		public bool authenticated { get { return signedIn; } }
+		public void Authenticate(Action<bool> callback) { signedIn = true; callback(true); }
+		public void ReportScore(long score, string board, Action<bool> callback) { if (!signedIn) Debug.LogError("Must authenticate first"); else callback(true); }
+		public void ReportProgress(string achievementID, double progress, Action<bool> callback) { if (!signedIn) Debug.LogError("Must authenticate first"); else callback(true); }
+		public void ShowAchievementsUI() { }
+	}
 }
 
 namespace UnityEngine
@@ -25,7 +37,8 @@ namespace UnityEngine
 
 	public static class Social
 	{
-		public static ISocialPlatform Active { get; set; }
+		static ISocialPlatform active;
+		public static ISocialPlatform Active { get { return active ?? (active = new Local()); } set { active = value; } }
 		public static ILocalUser localUser { get { return Active.localUser; } }
 		public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Active.ReportProgress(achievementID, progress, callback); }
