@@ -23,13 +23,14 @@ public class CtrPopUp : MonoBehaviour
 		{
 			aNormalPopup.SetActive(true);
 			GameVar.isPopUp = true;
+			GameVar.ReSetMyUpgrade();
 			
 			// Only these six names fill in the text; any other name opens the popup with the text
 			// left as it was.
 			if( param.Equals("marin"))
 			{
-				// Power and HP come from the current GameVar values, so the popup shows stats with
-				// upgrades applied; HP is cut to an int.
+				// Power comes from the GameVar values that ReSetMyUpgrade above has just computed from
+				// the current upgrade levels; HP is cut to an int.
 				content.text = string.Format("*Marin(Living)*\nType : Nomal\nPopulation : 1\nFacility : Barrack\nPower : "+GameVar.DefenceUnitDamagedByOffenceMarineBullet+" HP : "+((int)GameVar.OMarineHP)+"\noffense up : "+GameVar.LiveUnit_Opence_Upgrade+"\ndefense up : "+GameVar.LiveUnit_Depence_Upgrade+"\nEndorphin : "+GetPossiblity(GameVar.SteamPec_Upgrade)+"\nEndorphin upgrade One time, Use Infinitely.\nEndorphin Upgrade Facility : Training school");
 				
 			}

@@ -560,7 +560,7 @@ public class MenuManager : MonoBehaviour
                 }else{
                     Supply[i].SetActive(true);
                     // Supplies are dimmed whenever they are unfinished. Other buildings are dimmed
-                    // only when their saved text is "Building".
+                    // only when their saved text is "construction", the text of their own build.
                     Supply[i].renderer.material.color = new Color(1.0f, 1.0f, 1.0f, 0.5f);
                     Supply[i].transform.FindChild("BuildGage").GetComponent<BuildingProcess>().StartBuildTimer(GameVar.Supply_Text[i], GameVar.Supply_Rate[i]);                    
                     GameVar.Supply[i] = true;
@@ -577,7 +577,7 @@ public class MenuManager : MonoBehaviour
                     Barrack[i].transform.FindChild("BuildGage").GetComponent<BuildingProcess>().setComplete();
                 }else{
                     Barrack[i].SetActive(true);
-                    if(GameVar.Barrack_Text[i] == "Building"){
+                    if(GameVar.Barrack_Text[i] == "construction"){
                         Barrack[i].renderer.material.color = new Color(1.0f, 1.0f, 1.0f, 0.5f);
                     }
                     Barrack[i].transform.FindChild("BuildGage").GetComponent<BuildingProcess>().StartBuildTimer(GameVar.Barrack_Text[i], GameVar.Barrack_Rate[i]);                    
@@ -594,7 +594,7 @@ public class MenuManager : MonoBehaviour
             }
             else{
                 EngineeringBay.SetActive(true);
-                if (GameVar.EngeneeringBat_Text == "Building")
+                if (GameVar.EngeneeringBat_Text == "construction")
                 {
                     EngineeringBay.renderer.material.color = new Color(1.0f, 1.0f, 1.0f, 0.5f);
                 }
@@ -610,7 +610,7 @@ public class MenuManager : MonoBehaviour
                 Gas.transform.FindChild("BuildGage").GetComponent<BuildingProcess>().setComplete();
             }else{
                 Gas.SetActive(true);
-                if (GameVar.Gas_Text == "Building")
+                if (GameVar.Gas_Text == "construction")
                 {
                     Gas.renderer.material.color = new Color(1.0f, 1.0f, 1.0f, 0.5f);
                 }
@@ -627,7 +627,7 @@ public class MenuManager : MonoBehaviour
             }
             else{
                 Academy.SetActive(true);
-                if (GameVar.Academy_Text == "Building")
+                if (GameVar.Academy_Text == "construction")
                 {
                     Academy.renderer.material.color = new Color(1.0f, 1.0f, 1.0f, 0.5f);
                 }
@@ -645,7 +645,7 @@ public class MenuManager : MonoBehaviour
                     Factory[i].transform.FindChild("BuildGage").GetComponent<BuildingProcess>().setComplete();
                 }else{
                     Factory[i].SetActive(true);
-                    if(GameVar.Factory_Text[i] == "Building"){
+                    if(GameVar.Factory_Text[i] == "construction"){
                         Factory[i].renderer.material.color = new Color(1.0f, 1.0f, 1.0f, 0.5f);
                     }
                     Factory[i].transform.FindChild("BuildGage").GetComponent<BuildingProcess>().StartBuildTimer(GameVar.Factory_Text[i], GameVar.Factory_Rate[i]);                    
@@ -661,7 +661,7 @@ public class MenuManager : MonoBehaviour
                 Armery.transform.FindChild("BuildGage").GetComponent<BuildingProcess>().setComplete();
             }else{
                 Armery.SetActive(true);
-                if (GameVar.Armery_Text == "Building")
+                if (GameVar.Armery_Text == "construction")
                 {
                     Armery.renderer.material.color = new Color(1.0f, 1.0f, 1.0f, 0.5f);
                 }
@@ -677,7 +677,7 @@ public class MenuManager : MonoBehaviour
                 Science.transform.FindChild("BuildGage").GetComponent<BuildingProcess>().setComplete();
             }else{
                 Science.SetActive(true);
-                if (GameVar.Science_Text == "Building")
+                if (GameVar.Science_Text == "construction")
                 {
                     Science.renderer.material.color = new Color(1.0f, 1.0f, 1.0f, 0.5f);
                 }
@@ -1221,9 +1221,8 @@ public class MenuManager : MonoBehaviour
         }
         else if (sort == "7")
         {
-            // Science requires strictly more than 2000 minerals, so exactly 2000 is refused, while
-            // the armory with the same cost accepts 2000.
-            if (GameVar.Mineral > 2000 && GameVar.Gas >= 500)
+            // Science accepts exactly 2000 minerals, as the armory with the same cost does.
+            if (GameVar.Mineral >= 2000 && GameVar.Gas >= 500)
             {
                 Science.SetActive(true);
                 Science.renderer.material.color = new Color(1.0f, 1.0f, 1.0f, 0.5f);
