@@ -1,10 +1,21 @@
+using System;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
+// The store scene, the base's shop, in-app purchases, reward ads, rankings and achievements.
 public class StoreTests
 {
-	// The title loads the save (or a new game) first, as the real path does.
-	const string ToStore = "load StoreScene\n";
+	// The title loads the save (or a new game) first and activates Play Games, as the real path does.
+	const string ToStore = "load StoreScene\n", ToBase = "tap start\nwait 1\n";
+	const string Reward = "press MenuManager OnRewardButton\n";
+	static readonly string[] Shop = { "StoreBG", "StoreMineral", "StoreThunder", "StoreText", "StoreTextThunder", "StoreTextAds", "StoreTextFew", "StoreFew",
+		"StoreTextMany", "StoreMany", "buybtn", "buybtnthunder", "buybtnads", "buybtnfewmineral", "buybtnmanymineral", "closebtn" };
+	// The scene's shop button shows the shop's objects.
+	static readonly string OpenShop = string.Concat(Shop.Select(name => "activate " + name + "\n"));
+
+	static int Count(string output, string text) { return Regex.Matches(output, Regex.Escape(text)).Count; }
 
 	[Fact]
 	public void TradeGasForThunderSavesAndNeedsGas()
@@ -63,5 +74,104 @@ public class StoreTests
 			Assert.Contains("[scene] MenuScene", output.Substring(output.IndexOf("> " + leave)));
 			Assert.Contains("Mineral=15000", File.ReadAllText(phone.Prefs));
 		}
+	}
+
+	[Fact]
+	public void ShopSellsGoldMineralOnce()
+	{
+		using Phone phone = new Phone();
+		string output = phone.Run(ToBase + OpenShop + "tap buybtn\nanswer showChoiceDialogResult 1\nstate\nshow Mineral01\nshow Mineral\nshow buybtn\nshow StoreBG\n"
+			+ OpenShop + "tap buybtn", "TitleScene");
+		Assert.Contains("[phone] showChoiceDialog 골드미네랄을 구매하겠습니까?\n 5000M 소모 | 1", output);
+		Assert.Contains("mineral 10000, gas 8000", output);
+		Assert.Contains("mineral sort 2", output);
+		foreach (string shown in new[] { "Mineral01 (active)", "Mineral (inactive)", "buybtn (inactive)", "StoreBG (inactive)" }) Assert.Contains(shown, output);
+		Assert.Contains("[phone] showDialogCustomOneButton 이미 골드 미네랄을 구입하였습니다", output);
+
+		File.AppendAllText(phone.Prefs, "Mineral=4999\nMineralSort=1\n");
+		output = phone.Run(ToBase + OpenShop + "tap buybtn\nanswer showChoiceDialogResult 1\nstate", "TitleScene");
+		Assert.Contains("[phone] showToast not enough resources", output);
+		Assert.Contains("mineral 4999, gas 8000", output);
+		Assert.Contains("mineral sort 1", output);
+	}
+
+	[Fact]
+	public void ShopTradesForThunderAndCloses()
+	{
+		using Phone phone = new Phone();
+		string output = phone.Run(ToBase + OpenShop + "tap buybtnthunder\nanswer showChoiceDialogResult 2\nstate\ndrag 0 100\nshow Main Camera\ntap closebtn\nshow Main Camera\n"
+			+ string.Concat(Shop.Select(name => "show " + name + "\n")), "TitleScene");
+		Assert.Contains("[phone] showChoiceDialog 번개 100개를 구매하겠습니까?\n 1000M 100G 소모 | 2", output);
+		Assert.Contains("mineral 14000, gas 7900, thunder 1600", output);
+		Assert.Matches(@"Main Camera \(active\) tag MainCamera at \([-0-9.]+, 1\.\d+,", output);
+		Assert.Matches(@"Main Camera \(active\) tag MainCamera at \([-0-9.]+, 2\.23,", output);
+		foreach (string name in Shop) Assert.Contains("\n" + name + " (inactive)", output);
+	}
+
+	[Fact]
+	public void ShopPurchasesUseTheProductNames()
+	{
+		// Mended: the shop asked billing for "remove_ads", "few_mineral", "many_mineral", which PurchaseOk does not know.
+		using Phone phone = new Phone();
+		string output = phone.Run(ToBase + OpenShop + "tap buybtnads\ntap buybtnfewmineral\ntap buybtnmanymineral\nwait 0.1\nstate", "TitleScene", "product04", "product02");
+		Assert.Contains("[billing] product04 ok", output);
+		Assert.Contains("[billing] product01 cancel", output);
+		Assert.Contains("[billing] product02 ok", output);
+		Assert.Contains("mineral 95000, gas 38000", output);
+		Assert.Equal(true, phone.Value("GameVar", "ads_hide"));
+	}
+
+	[Fact]
+	public void RewardAdPaysWhenWatched()
+	{
+		using Phone phone = new Phone();
+		string output = phone.Run(ToBase + Reward + "wait 0.1\nshow txt\nstate\nads skip\n" + Reward + "wait 0.1\nstate", "TitleScene");
+		Assert.Contains("[ads] video Finished", output);
+		Assert.Contains("txt (active) text \"Reward!\n300M 150G 50thunder\"", output);
+		Assert.Contains("[ads] video Skipped", output);
+		Assert.Contains("[phone] showToast if you skip,reward not payed", output);
+		Assert.Equal(new[] { 15300, 15300 }, BaseTests.Amounts(output, "mineral"));
+		Assert.Equal(new[] { 8150, 8150 }, BaseTests.Amounts(output, "gas"));
+		Assert.Equal(new[] { 1550, 1550 }, BaseTests.Amounts(output, "thunder"));
+	}
+
+	[Fact]
+	public void RewardAdsEndForTheDay()
+	{
+		// The day's first view sets the count to 15 without using one; a skipped view uses one.
+		using Phone phone = new Phone();
+		string end = "[phone] showToast Today Reward is end. try tomorrow";
+		string output = phone.Run(ToBase + Reward + "ads skip\n" + Reward + "ads watch\n" + string.Concat(Enumerable.Repeat(Reward, 14)) + "wait 0.1\nstate\n" + Reward + Reward + "wait 0.5\n" + Reward + "state", "TitleScene");
+		Assert.Equal(15, Count(output, "[ads] video Finished"));
+		Assert.Equal(1, Count(output, "[ads] video Skipped"));
+		Assert.Contains("mineral 19500, gas 10250, thunder 2250", output);
+		Assert.Equal(2, Count(output, end));
+		Assert.True(output.IndexOf(end) < output.IndexOf("> wait 0.5") && output.LastIndexOf(end) > output.IndexOf("> wait 0.5"));
+		Assert.Equal(2, Count(output, "mineral 19500, gas 10250, thunder 2250"));
+
+		// A new UTC day gives views again.
+		File.AppendAllText(phone.Prefs, "EventDay=" + DateTime.UtcNow.AddDays(-1).ToString("dd MMMM, yyyy") + "\n");
+		Assert.Contains("[ads] video Finished", phone.Run(ToBase + Reward, "TitleScene"));
+	}
+
+	[Fact]
+	public void BaseReportsScoresAndPaysMilestonesOnce()
+	{
+		using Phone phone = new Phone();
+		File.WriteAllText(phone.Prefs, "killsu=50\nvictorysu=5\n");
+		string output = phone.Run(ToBase + "state\npress MenuManager OnStoreButton\nwait 0.1\npress CtrStore OnBackButton\nwait 0.1\nstate\npress MenuManager OnRankButton", "TitleScene");
+		string[] visits = output.Split("> press CtrStore OnBackButton");
+		Assert.Contains("[play games] score 50 on YOUR_LEADERBOARD_ID_KILLS", visits[0]);
+		Assert.Contains("[play games] score 5 on YOUR_LEADERBOARD_ID_VICTORIES", visits[0]);
+		foreach (string id in new[] { "KILLS_10", "KILLS_50", "VICTORIES_5" }) Assert.Contains("[play games] achievement YOUR_ACHIEVEMENT_ID_" + id + " 100%", visits[0]);
+		Assert.DoesNotContain("KILLS_100", visits[0]);
+		Assert.Equal(3, Count(visits[0], "[phone] showToast Mission Reward : 1000M 500G 50 thunder"));
+		Assert.Contains("mineral 18000, gas 9500, thunder 1650", visits[0]);
+
+		Assert.Contains("[play games] score 50 on YOUR_LEADERBOARD_ID_KILLS", visits[1]);
+		Assert.DoesNotContain("achievement", visits[1]);
+		Assert.DoesNotContain("Mission Reward", visits[1]);
+		Assert.Contains("mineral 18000, gas 9500, thunder 1650", visits[1]);
+		Assert.Contains("[play games] leaderboard screen", visits[1]);
 	}
 }
