@@ -21,8 +21,8 @@ public class PressPlanet : MonoBehaviour {
 	/// </summary>
 	bool LOADING = false;
 	/// <summary>
-	/// Never set to true in this class, so the !SOUND guards below always pass. Repeated taps
-	/// before the load starts can each charge the fee again.
+	/// Set by SaveAndGameStart once a planet is being entered, so the !SOUND guards below turn
+	/// away further taps before the load starts instead of charging the fee again.
 	/// </summary>
 	bool SOUND= false;
 	public Texture LTexture;
@@ -548,6 +548,7 @@ public class PressPlanet : MonoBehaviour {
 	/// interrupted.
 	/// </summary>
 	IEnumerator SaveAndGameStart(){
+		SOUND = true;
 		yield return StartCoroutine(Save());
 
 		if (!GameVar.SUPER_VERSION && !GameVar.ads_hide){

@@ -96,6 +96,7 @@ namespace UnityEngine
 			pendingScene = null;
 			Action build;
 			if (!Scenes.TryGetValue(name, out build)) { Debug.LogError("Level '" + name + "' couldn't be loaded"); return; }
+			foreach (string key in Scenes.Keys) if (string.Equals(key, name, StringComparison.OrdinalIgnoreCase)) name = key; // the scene's own name
 			foreach (GameObject go in Objects.ToArray())
 				if (!go.destroyed && go.transform.parentT == null && !go.keepOnLoad) go.DestroyNow();
 			Scene = name;
