@@ -130,7 +130,7 @@ namespace UnityEngine
 
 		static void Set(string key, string value)
 		{
-			Values[key] = value;
+			Values[key] = value ?? "";
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, string> p in values) lines.Add(p.Key + "=" + p.Value.Replace("\\", "\\\\").Replace("\n", "\\n"));
 			File.WriteAllLines(loadedFrom, lines);
