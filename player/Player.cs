@@ -15,7 +15,7 @@ public static class Player
 		Host.Reset();
 		// A test may fix the phone's random numbers (RANDOMSEED) to reach a chosen branch.
 		string seed = Environment.GetEnvironmentVariable("RANDOMSEED");
-		if (seed != null) UnityEngine.Random.InitState(int.Parse(seed));
+		if (seed != null) UnityEngine.Random.seed = int.Parse(seed);
 		Host.Print = line => output.WriteLine(line);
 		Scenes.Register();
 		Host.LoadScene(firstScene);
