@@ -13,6 +13,9 @@ public static class Player
 	{
 		Player.output = output;
 		Host.Reset();
+		// A test may fix the phone's random numbers (RANDOMSEED) to reach a chosen branch.
+		string seed = Environment.GetEnvironmentVariable("RANDOMSEED");
+		if (seed != null) UnityEngine.Random.seed = int.Parse(seed);
 		Host.Print = line => output.WriteLine(line);
 		Scenes.Register();
 		Host.LoadScene(firstScene);
