@@ -144,10 +144,9 @@ public class StoreTests
 		string output = phone.Run(ToBase + Reward + "ads skip\n" + Reward + "ads watch\n" + string.Concat(Enumerable.Repeat(Reward, 14)) + "wait 0.1\nstate\n" + Reward + Reward + "wait 0.5\n" + Reward + "state", "TitleScene");
 		Assert.Equal(15, Count(output, "[ads] video Finished"));
 		Assert.Equal(1, Count(output, "[ads] video Skipped"));
-		Assert.Contains("mineral 19500, gas 10250, thunder 2250", output);
 		Assert.Equal(2, Count(output, end));
 		Assert.True(output.IndexOf(end) < output.IndexOf("> wait 0.5") && output.LastIndexOf(end) > output.IndexOf("> wait 0.5"));
-		Assert.Equal(2, Count(output, "mineral 19500, gas 10250, thunder 2250"));
+		Assert.Equal(2, Count(output, "mineral 19500, gas 10250, thunder 2250"));  // 15 views paid, none after
 
 		// A new UTC day gives views again.
 		File.AppendAllText(phone.Prefs, "EventDay=" + DateTime.UtcNow.AddDays(-1).ToString("dd MMMM, yyyy") + "\n");
@@ -155,11 +154,11 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void BaseReportsScoresAndPaysMilestonesOnce()
+	public void ReportsScoresPaysMilestonesOnceShowsBoards()
 	{
 		using Phone phone = new Phone();
 		File.WriteAllText(phone.Prefs, "killsu=50\nvictorysu=5\n");
-		string output = phone.Run(ToBase + "state\npress MenuManager OnStoreButton\nwait 0.1\npress CtrStore OnBackButton\nwait 0.1\nstate\npress MenuManager OnRankButton", "TitleScene");
+		string output = phone.Run(ToBase + "state\npress MenuManager OnStoreButton\nwait 0.1\npress CtrStore OnBackButton\nwait 0.1\nstate\npress MenuManager OnRankButton\nload SearchScene\npress SearchManager OnMission", "TitleScene");
 		string[] visits = output.Split("> press CtrStore OnBackButton");
 		Assert.Contains("[play games] score 50 on YOUR_LEADERBOARD_ID_KILLS", visits[0]);
 		Assert.Contains("[play games] score 5 on YOUR_LEADERBOARD_ID_VICTORIES", visits[0]);
@@ -169,9 +168,10 @@ public class StoreTests
 		Assert.Contains("mineral 18000, gas 9500, thunder 1650", visits[0]);
 
 		Assert.Contains("[play games] score 50 on YOUR_LEADERBOARD_ID_KILLS", visits[1]);
-		Assert.DoesNotContain("achievement", visits[1]);
+		Assert.DoesNotContain("] achievement ", visits[1]);
 		Assert.DoesNotContain("Mission Reward", visits[1]);
 		Assert.Contains("mineral 18000, gas 9500, thunder 1650", visits[1]);
 		Assert.Contains("[play games] leaderboard screen", visits[1]);
+		Assert.Contains("[play games] achievements screen", output.Substring(output.IndexOf("> press SearchManager OnMission")));
 	}
 }
