@@ -22,6 +22,8 @@ namespace UnityEngine
 		internal static string pendingScene;
 		static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
 		public const float FrameTime = 1f / 30f;
+		// A coroutine that yielded in this frame resumes in a later one, as in Unity.
+		static int frame;
 
 		/// <summary>Builds an asset (a prefab) outside the scene: objects made in it stay out of the scene.</summary>
 		public static GameObject Asset(string name, Action<GameObject> build)
@@ -66,6 +68,7 @@ namespace UnityEngine
 		/// <summary>Runs one frame in Unity's order.</summary>
 		public static void Step()
 		{
+			frame++;
 			if (pendingScene != null) DoLoad();
 			Time.Advance(FrameTime);
 			TickLoads();
@@ -80,7 +83,7 @@ namespace UnityEngine
 			Broadcast("Update");
 			foreach (MonoBehaviour b in Live())
 				foreach (Coroutine co in b.coroutines.ToArray())
-					if (!co.done && Ready(co)) Advance(co);
+					if (!co.done && co.yieldedAt != frame && Ready(co)) Advance(co);
 			Physics.Step();
 			Broadcast("LateUpdate");
 			GUI.BeginFrame();
@@ -209,6 +212,7 @@ namespace UnityEngine
 				if (!more) { co.stack.Pop(); continue; }
 				object y = e.Current;
 				co.waitingFor = y;
+				co.yieldedAt = frame;
 				if (y is WaitForSeconds) co.resumeAt = Time.time + ((WaitForSeconds)y).seconds;
 				if (y is IEnumerator) { co.stack.Push((IEnumerator)y); co.waitingFor = null; continue; }
 				if (y is Coroutine && ((Coroutine)y).done) continue;

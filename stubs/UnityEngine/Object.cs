@@ -278,6 +278,7 @@ namespace UnityEngine
 		internal string methodName;
 		internal object waitingFor;
 		internal float resumeAt;
+		internal int yieldedAt = -1;
 		internal bool done;
 	}
 
