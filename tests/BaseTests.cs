@@ -129,9 +129,9 @@ public class BaseTests
 	public void DragPansCameraWithinBounds()
 	{
 		using Phone phone = new Phone();
-		string output = Base(phone, "drag -300 0\nshow Main Camera\ndrag -3000 -3000\nshow Main Camera\ndrag 3000 3000\nshow Main Camera\ndrag 300 0 Mineral\nshow Main Camera");
+		string output = Base(phone, "drag 300 0 Mineral\nshow Main Camera\ndrag -300 0\nshow Main Camera\ndrag -3000 -3000\nshow Main Camera\ndrag 3000 3000\nshow Main Camera");
 		string[] at = Regex.Matches(output, @"Main Camera \(active\) tag MainCamera at (\(.*\))").Select(m => m.Groups[1].Value).ToArray();
-		Assert.Equal(new[] { "(1.89, 2.10, -9.97)", "(4.70, 2.10, -9.97)", "(-0.65, 0.10, -9.97)", "(-0.65, 0.10, -9.97)" }, at);
+		Assert.Equal(new[] { "(0.00, 2.23, -9.97)", "(1.89, 2.10, -9.97)", "(4.70, 2.10, -9.97)", "(-0.65, 0.10, -9.97)" }, at);
 	}
 
 	[Fact]

@@ -21,6 +21,8 @@ public static partial class Scenes
 		m.MainCamera = camera.gameObject;
 		m.myFont = Blank<Font>("font");
 
+		// The ground behind the base: a press that begins on it is no tap on a resource.
+		Box("Ground", new Vector3(2.5f, 2, 1), new Vector3(40, 24, 0.2f));
 		// Resources, boosters and the buildings (x steps of 2.2).
 		m.Mineral = Box("Mineral", new Vector3(-8.8f, 5, 0), new Vector3(1.2f, 1.2f, 1.2f), null, "mineral");
 		m.Mineral01 = Box("Mineral01", new Vector3(-8.8f, 5, 0), new Vector3(1.2f, 1.2f, 1.2f), null, "mineral", false);
