@@ -54,10 +54,13 @@ public class BaseTests
 	public void BoostersCollectOverSeconds()
 	{
 		using Phone phone = new Phone();
-		string taps = string.Concat(Enumerable.Repeat("tap Mineral\n", 500));
-		string output = Base(phone, taps + "show Booster\nstate\ntap Booster\nshow Booster\nwait 3\nstate\nwait 2.5\nstate\nwait 1\nstate\nactivate BoosterGas\ntap BoosterGas\nwait 5.1\nstate");
+		string taps = string.Concat(Enumerable.Repeat("tap Mineral\n", 45)), output;
+		// Random numbers fixed (the booster shows after some ten taps).
+		System.Environment.SetEnvironmentVariable("RANDOMSEED", "3");
+		try { output = Base(phone, "show Booster\n" + taps + "show Booster\nstate\ntap Booster\nshow Booster\nwait 3\nstate\nwait 2.5\nstate\nwait 1\nstate\nactivate BoosterGas\ntap BoosterGas\nwait 5.1\nstate"); }
+		finally { System.Environment.SetEnvironmentVariable("RANDOMSEED", null); }
+		Assert.Equal(2, Regex.Matches(output, @"Booster \(inactive\)").Count);
 		Assert.Contains("Booster (active)", output);
-		Assert.Contains("Booster (inactive)", output);
 		int[] m = Amounts(output, "mineral"), g = Amounts(output, "gas");
 		// Whole frames of 1/30 s: a 0.05 s wait takes two, so the 80 collections take 5.3 s here.
 		Assert.True(m[1] > m[0] && m[2] > m[1]);

@@ -221,6 +221,10 @@ namespace UnityEngine
 			}
 			co.done = true;
 			co.owner.coroutines.Remove(co);
+			// As in Unity, a coroutine that waits on this one goes on at once.
+			foreach (MonoBehaviour b in Live())
+				foreach (Coroutine w in b.coroutines.ToArray())
+					if (!w.done && w.waitingFor == co) Advance(w);
 		}
 
 		internal static void ScheduleDestroy(Object obj, float t)
