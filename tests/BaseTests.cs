@@ -23,8 +23,10 @@ public class BaseTests
 	public void TapMineralGathersWithFloatingText()
 	{
 		using Phone phone = new Phone();
-		string output = Base(phone, "state\ntap Mineral\nshow GetMTextObj(Clone)\nstate\nwait 1.7\nshow GetMTextObj(Clone)\ndrag 10 0 Mineral\nstate");
+		string output = Base(phone, "state\ntap Mineral\nshow GetMTextObj(Clone)\nstate\nwait 1\nshow GetMTextObj(Clone)\nwait 0.7\nshow GetMTextObj(Clone)\ndrag 10 0 Mineral\nstate");
 		int[] m = Amounts(output, "mineral");
+		float[] y = Regex.Matches(output, @"GetMTextObj\(Clone\) .* at \(.*, (.*), .*\)").Select(t => float.Parse(t.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+		Assert.Equal(0.5f, y[1] - y[0], 0.01f);
 		Assert.InRange(m[1] - m[0], 1, 3);
 		Assert.Contains("GetMTextObj(Clone) (active) text \"+" + (m[1] - m[0]) + "\"", output);
 		Assert.Contains("[player] no object GetMTextObj(Clone)", output);
