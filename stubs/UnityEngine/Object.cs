@@ -97,18 +97,20 @@ namespace UnityEngine
 			}
 		}
 
+		// The scripts of every object below that starts or stops being active wake up or stop.
 		public void SetActive(bool value)
 		{
 			if (activeSelfFlag == value) return;
-			List<MonoBehaviour> before = Host.Behaviours(this, true);
+			List<GameObject> was = new List<GameObject>();
+			foreach (Transform t in transform.Tree()) if (t.gameObject.activeInHierarchy) was.Add(t.gameObject);
 			activeSelfFlag = value;
-			if (value)
+			foreach (Transform t in transform.Tree())
 			{
-				foreach (MonoBehaviour b in Host.Behaviours(this, true)) Host.Enable(b);
-			}
-			else
-			{
-				foreach (MonoBehaviour b in before) { b.StopAllCoroutines(); if (b.enabled && b.awoken) Host.Call(b, "OnDisable"); }
+				GameObject go = t.gameObject;
+				if (value && go.activeInHierarchy && !was.Contains(go) && !Host.Building)
+					foreach (MonoBehaviour b in Host.Behaviours(go, true)) Host.Enable(b);
+				if (!value && was.Contains(go))
+					foreach (MonoBehaviour b in Host.Behaviours(go, true)) { b.StopAllCoroutines(); if (b.enabled && b.awoken) Host.Call(b, "OnDisable"); }
 			}
 		}
 
