@@ -37,9 +37,10 @@ public class TitleTests
 	public void NewGameIsSavedAndLoadedAfterRestart()
 	{
 		using Phone phone = new Phone();
-		string first = phone.Run("state", "TitleScene");
-		Assert.Contains("mineral 15000, gas 8000, thunder 1500, elf 2", first);
-		phone.Run("tap start\nwait 1\nload TitleScene");
-		Assert.Equal(15000, phone.Value("GameVar", "Mineral"));
+		Assert.Contains("mineral 15000, gas 8000, thunder 1500, elf 2", phone.Run("state", "TitleScene"));
+		phone.Run("tap start\nwait 1\ntap Mineral\ntap Mineral\npress MenuManager OnBattleButton\nwait 1", "TitleScene");
+		int saved = (int)phone.Value("GameVar", "Mineral");
+		Assert.InRange(saved, 15002, 15006);
+		Assert.Contains("mineral " + saved + ", gas 8000", phone.Run("state", "TitleScene"));
 	}
 }
