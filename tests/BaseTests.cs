@@ -23,8 +23,10 @@ public class BaseTests
 	public void TapMineralGathersWithFloatingText()
 	{
 		using Phone phone = new Phone();
-		string output = Base(phone, "state\ntap Mineral\nshow GetMTextObj(Clone)\nstate\nwait 1.7\nshow GetMTextObj(Clone)\ndrag 10 0 Mineral\nstate");
+		string output = Base(phone, "state\ntap Mineral\nshow GetMTextObj(Clone)\nstate\nwait 1\nshow GetMTextObj(Clone)\nwait 0.7\nshow GetMTextObj(Clone)\ndrag 10 0 Mineral\nstate");
 		int[] m = Amounts(output, "mineral");
+		float[] y = Regex.Matches(output, @"GetMTextObj\(Clone\) .* at \(.*, (.*), .*\)").Select(t => float.Parse(t.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+		Assert.Equal(0.5f, y[1] - y[0], 0.01f);
 		Assert.InRange(m[1] - m[0], 1, 3);
 		Assert.Contains("GetMTextObj(Clone) (active) text \"+" + (m[1] - m[0]) + "\"", output);
 		Assert.Contains("[player] no object GetMTextObj(Clone)", output);
@@ -54,10 +56,13 @@ public class BaseTests
 	public void BoostersCollectOverSeconds()
 	{
 		using Phone phone = new Phone();
-		string taps = string.Concat(Enumerable.Repeat("tap Mineral\n", 500));
-		string output = Base(phone, taps + "show Booster\nstate\ntap Booster\nshow Booster\nwait 3\nstate\nwait 2.5\nstate\nwait 1\nstate\nactivate BoosterGas\ntap BoosterGas\nwait 5.1\nstate");
+		string taps = string.Concat(Enumerable.Repeat("tap Mineral\n", 45)), output;
+		// Random numbers fixed (the booster shows after some ten taps).
+		System.Environment.SetEnvironmentVariable("RANDOMSEED", "3");
+		try { output = Base(phone, "show Booster\n" + taps + "show Booster\nstate\ntap Booster\nshow Booster\nwait 3\nstate\nwait 2.5\nstate\nwait 1\nstate\nactivate BoosterGas\ntap BoosterGas\nwait 5.1\nstate"); }
+		finally { System.Environment.SetEnvironmentVariable("RANDOMSEED", null); }
+		Assert.Equal(2, Regex.Matches(output, @"Booster \(inactive\)").Count);
 		Assert.Contains("Booster (active)", output);
-		Assert.Contains("Booster (inactive)", output);
 		int[] m = Amounts(output, "mineral"), g = Amounts(output, "gas");
 		// Whole frames of 1/30 s: a 0.05 s wait takes two, so the 80 collections take 5.3 s here.
 		Assert.True(m[1] > m[0] && m[2] > m[1]);
@@ -129,9 +134,9 @@ public class BaseTests
 	public void DragPansCameraWithinBounds()
 	{
 		using Phone phone = new Phone();
-		string output = Base(phone, "drag -300 0\nshow Main Camera\ndrag -3000 -3000\nshow Main Camera\ndrag 3000 3000\nshow Main Camera\ndrag 300 0 Mineral\nshow Main Camera");
+		string output = Base(phone, "drag 300 0 Mineral\nshow Main Camera\ndrag -300 0\nshow Main Camera\ndrag -3000 -3000\nshow Main Camera\ndrag 3000 3000\nshow Main Camera");
 		string[] at = Regex.Matches(output, @"Main Camera \(active\) tag MainCamera at (\(.*\))").Select(m => m.Groups[1].Value).ToArray();
-		Assert.Equal(new[] { "(1.89, 2.10, -9.97)", "(4.70, 2.10, -9.97)", "(-0.65, 0.10, -9.97)", "(-0.65, 0.10, -9.97)" }, at);
+		Assert.Equal(new[] { "(0.00, 2.23, -9.97)", "(1.89, 2.10, -9.97)", "(4.70, 2.10, -9.97)", "(-0.65, 0.10, -9.97)" }, at);
 	}
 
 	[Fact]
