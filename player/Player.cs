@@ -64,7 +64,7 @@ public static class Player
 			case "wait": Frames((int)Math.Round(F(a[1]) / Host.FrameTime)); break;
 			case "load": Host.LoadScene(a[1]); Frames(1); break;
 			case "state": output.WriteLine(Scenes.State()); break;
-			case "show": output.WriteLine(Scenes.Show(Scenes.Named(a[1]))); break;
+			case "show": output.WriteLine(Scenes.Show(Scenes.Named(string.Join(" ", a, 1, a.Length - 1)))); break;
 			case "screen": output.WriteLine("screen:\n  " + string.Join("\n  ", GUI.Drawn)); break;
 			case "quit": Host.Quit = true; break;
 			default: output.WriteLine("[player] unknown command " + a[0]); break;

@@ -39,9 +39,7 @@ public class Dcastle : MonoBehaviour {
 	//적 유닛이 탱크에게 공격 받을 때 작동
 	public void TankDamegeTarget()
 	{
-		// This takes the OffenceUnitDamagedByDefenceTankBullet value, unlike the other handlers,
-		// which all use DefenceUnitDamagedBy… values.
-		HP -= GameVar.OffenceUnitDamagedByDefenceTankBullet;
+		HP -= GameVar.DefenceUnitDamagedByOffenceTankBullet;
 		if(HP <= 0)
 		{
 			GameObject.Find ("DialogObj").GetComponent<Dialog>().Victory(1);
@@ -107,8 +105,7 @@ public class Dcastle : MonoBehaviour {
 
 	void CheckDestroyPlanet()
 	{
-		// Only planets 1 to 12 are recognised; any other EnterPlanet value marks nothing as
-		// cleared.
+		// Planets 1 to 14 are recognised; any other EnterPlanet value marks nothing as cleared.
 		switch(GameVar.EnterPlanet)
 		{
 			case 1: GameVar.P1_Clear = true; break;
@@ -123,6 +120,8 @@ public class Dcastle : MonoBehaviour {
 			case 10: GameVar.P10_Clear = true; break;
 			case 11: GameVar.P11_Clear = true; break;
 			case 12: GameVar.P12_Clear = true; break;
+			case 13: GameVar.P13_Clear = true; break;
+			case 14: GameVar.P14_Clear = true; break;
 
 		}
 	}

@@ -306,7 +306,7 @@ public class GameVar : MonoBehaviour
 	/// </summary>
 	public static float OffenceUnitDamagedByDefenceMarineBullet = 1.91f - LiveUnit_Depence_Upgrade*0.07f;
 	public static float OffenceUnitDamagedByDefenceTankBullet = 12.21f - IronUnit_Depence_Upgrade*0.07f;
-	public static float OffenceUnitDamagedByDefenceGhostBullet = 1.01f - IronUnit_Depence_Upgrade*0.07f;
+	public static float OffenceUnitDamagedByDefenceGhostBullet = 1.01f - LiveUnit_Depence_Upgrade*0.07f;
 	public static float OffenceUnitDamagedByDefenceGoliatBullet = 2.21f - IronUnit_Depence_Upgrade*0.07f;
 	public static float OffenceUnitDamagedByDefenceNinjaBullet = 25.21f - LiveUnit_Depence_Upgrade*0.07f;
 	public static float OffenceUnitDamagedByDefencTemplerCyonicStorm = 28f;
@@ -747,6 +747,7 @@ public class GameVar : MonoBehaviour
 	public static void GameInit()
 	{
 		OSTEAMPEC = false;
+		DSTEAMPEC = false;
 		BATTE_START = false;
 		BATTE_READY = false;
 		AvalablePopul = 0;
@@ -781,9 +782,9 @@ public class GameVar : MonoBehaviour
             // result, so enough levels would drive it to zero or below.
             OffenceUnitDamagedByDefenceMarineBullet = 1.7f - LiveUnit_Depence_Upgrade * 0.07f;
             OffenceUnitDamagedByDefenceTankBullet = 12f - IronUnit_Depence_Upgrade * 0.07f;
-            // Ghost and Goliath bullets are reduced by the iron defence upgrade, not the living
+            // Ghost bullets are reduced by the living defence upgrade, Goliath bullets by the iron
             // one.
-            OffenceUnitDamagedByDefenceGhostBullet = 0.8f - IronUnit_Depence_Upgrade * 0.07f;
+            OffenceUnitDamagedByDefenceGhostBullet = 0.8f - LiveUnit_Depence_Upgrade * 0.07f;
             OffenceUnitDamagedByDefenceGoliatBullet = 2f - IronUnit_Depence_Upgrade * 0.07f; 
             OffenceUnitDamagedByDefenceNinjaBullet = 25f - LiveUnit_Depence_Upgrade * 0.07f;
             OffenceUnitDamagedByDefenceBossBullet = 30f - LiveUnit_Depence_Upgrade*0.07f; 
@@ -792,7 +793,7 @@ public class GameVar : MonoBehaviour
         {
             OffenceUnitDamagedByDefenceMarineBullet = 1.91f - LiveUnit_Depence_Upgrade * 0.07f;
             OffenceUnitDamagedByDefenceTankBullet = 12.21f - IronUnit_Depence_Upgrade * 0.07f;
-            OffenceUnitDamagedByDefenceGhostBullet = 1.01f - IronUnit_Depence_Upgrade * 0.07f;
+            OffenceUnitDamagedByDefenceGhostBullet = 1.01f - LiveUnit_Depence_Upgrade * 0.07f;
             OffenceUnitDamagedByDefenceGoliatBullet = 2.21f - IronUnit_Depence_Upgrade * 0.07f;
             OffenceUnitDamagedByDefenceNinjaBullet = 25.21f - LiveUnit_Depence_Upgrade * 0.07f;
             OffenceUnitDamagedByDefenceBossBullet = 30.21f - LiveUnit_Depence_Upgrade * 0.07f;

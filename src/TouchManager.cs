@@ -1485,7 +1485,7 @@ public class TouchManager : MonoBehaviour {
 			obj.gameObject.tag = "dghost3";
 			obj = (GameObject)Instantiate(DGhost, new Vector3(Random.Range(14f,40f), 25f, Random.Range(-33f,18f)), DGhost.transform.rotation);
 			obj.gameObject.tag = "dghost4";
-			obj = (GameObject)Instantiate(DGhost, new Vector3(Random.Range(14f,40f), 25f, Random.Range(-33f,18f)), DGhost.transform.rotation);
+			obj = (GameObject)Instantiate(DTempler, new Vector3(Random.Range(14f,40f), 25f, Random.Range(-33f,18f)), DTempler.transform.rotation);
 			obj.gameObject.tag = "dtempler0";
 			break;
 		case 14 :

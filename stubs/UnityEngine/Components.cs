@@ -309,7 +309,9 @@ namespace UnityEngine
 				Rigidbody rb = go.activeInHierarchy ? go.GetComponent<Rigidbody>() : null;
 				if (rb == null || rb.isKinematic) continue;
 				if (rb.useGravity) rb.velocity += new Vector3(0, -9.81f, 0) * Time.deltaTime;
+				Vector3 was = go.transform.position;
 				go.transform.position += rb.velocity * Time.deltaTime;
+				if (Blocked(go)) { go.transform.position = was; rb.velocity = Vector3.zero; }
 			}
 			List<Collider> all = All();
 			List<KeyValuePair<Collider, Collider>> now = new List<KeyValuePair<Collider, Collider>>();
@@ -329,6 +331,20 @@ namespace UnityEngine
 				Send(p.Key, p.Value, message);
 				Send(p.Value, p.Key, message);
 			}
+		}
+
+		// A rigidbody's solid (non-trigger) collider stops at another object's solid collider: a body
+		// falls until it lies on the ground.
+		static bool Blocked(GameObject go)
+		{
+			foreach (Component c in go.components)
+			{
+				Collider a = c as Collider;
+				if (a == null || a.isTrigger || !a.Live) continue;
+				foreach (Collider b in All())
+					if (b.owner != go && !b.isTrigger && Overlap(a, b)) return true;
+			}
+			return false;
 		}
 
 		static void Send(Collider to, Collider other, string message)
