@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class BattleTests
@@ -51,5 +52,74 @@ public class BattleTests
 		Assert.Contains("\"Input Population  4\"", part[2]);
 		Assert.Contains("text \"exceeded the possible number of soldier\"", part[2]);
 		Assert.Contains("OTank(Clone) (active) tag otank0", part[2]);
+	}
+
+	// Five marines at the back of the front island, placed through the camera (x 120 .. 124).
+	const string FiveMarines = "press TouchManager OnMarinDeckSelect\ntouch 1785 506\ntouch 1831 404\ntouch 1743 598\ntouch 1892 456\ntouch 1843 553\n";
+
+	// A random source that always gives the middle of the range: the mines fall at (73.5, -17.5),
+	// which the camera shows at pixel (816, 377).
+	class Middle : System.Random
+	{
+		public override int Next(int min, int max) { return min + (max - min) / 2; }
+		public override double NextDouble() { return 0.5; }
+	}
+
+	[Fact]
+	public void StartNeedsPlacedUnits()
+	{
+		using Phone phone = new Phone();
+		string output = Battle(phone, 1, "Marine=1 Population=1", "press TouchManager OnStartBattle\nshow noti_popup_ctr(Clone)\n" +
+			"press TouchManager OnMarinDeckSelect\ntap readyisland\nshow OMarine(Clone)\npress TouchManager OnStartBattle\nwait 1\nshow OMarine(Clone)");
+		Assert.Contains("text \"The unit can be placed to start a fight\"", output);
+		Assert.Equal(true, phone.Value("GameVar", "BATTE_START"));
+		MatchCollection at = Regex.Matches(output, @"OMarine\(Clone\) \(active\) tag omarine0 at (.*)");
+		Assert.NotEqual(at[0].Groups[1].Value, at[1].Groups[1].Value);
+	}
+
+	[Fact]
+	public void VictoryKillsDefendersClearsPlanetAndPaysLoot()
+	{
+		using Phone phone = new Phone();
+		string output = Battle(phone, 1, "Marine=5 Population=5 Mineral=1000 Gas=1000", FiveMarines +
+			"press TouchManager OnStartBattle\nwait 25\nstate\nwait 5\nshow result_popup_ctr(Clone)\nstate\npress result_popup_ctr(Clone) OnOkButton\nwait 0.1");
+		string[] part = output.Split("> state");
+		Assert.Contains("cleared planets: 1;", part[1]);
+		Assert.Contains("mineral 1000, gas 1000", part[1]);
+		Assert.Contains("MineralPoint (active) text \"500\"", part[1]);
+		Assert.Contains("GasPoint (active) text \"250\"", part[1]);
+		Assert.Contains("mineral 1700, gas 1350", part[2]);
+		Assert.Contains("[scene] SearchScene", part[2]);
+		string save = File.ReadAllText(phone.Prefs);
+		Assert.Contains("P1_Clear=1", save);
+		Assert.Contains("killsu=3", save);
+	}
+
+	[Fact]
+	public void CastleTakesAttackerTankDamageAndLastPlanetsAreCleared()
+	{
+		using Phone phone = new Phone();
+		// 12 + 10 iron offence levels x 0.07 = 12.7 off 200 (the attackers' 12 - 0.7 would leave 189).
+		string tank = Battle(phone, 1, "Tank=1 Population=2 IronUnit_Opence_Upgrade=10 IronUnit_Depence_Upgrade=10",
+			"press TouchManager OnTankDeckSelect\ntouch 1042 506\npress TouchManager OnStartBattle\nwait 3\nscreen");
+		Assert.Contains("width:187, height:10) EnergyGreenTexture", tank);
+		// Four ninjas beside the castle bring it down on planets 13 and 14.
+		const string ninjas = "press TouchManager OnNinjaDeckSelect\ntouch 636 538\ntouch 624 473\ntouch 647 598\ntouch 671 506\npress TouchManager OnStartBattle\nwait 6\nstate\nshow noti_popup_ctr(Clone)";
+		Assert.Contains("cleared planets: 13;", Battle(phone, 13, "Ninja=4 Population=8", ninjas));
+		string last = Battle(phone, 14, "Ninja=4 Population=8", ninjas + "\npress noti_popup_ctr(Clone) OnCloseButton\nwait 0.1");
+		Assert.Contains("cleared planets: 14;", last);
+		Assert.Contains("text \"Victory. All Mission Completed.\nFederal district is peaceful again\"", last);
+		Assert.Contains("[scene] MenuScene", last);
+	}
+
+	[Fact]
+	public void DefeatSavesAndLeadsBackToMap()
+	{
+		using Phone phone = new Phone();
+		string output = Battle(phone, 1, "Marine=1 Population=1 Mineral=1000", "press TouchManager OnMarinDeckSelect\ntouch 1042 506\n" +
+			"press TouchManager OnStartBattle\nwait 14\nshow noti_popup_ctr(Clone)\npress noti_popup_ctr(Clone) OnCloseButton\nwait 0.1");
+		Assert.Contains("text \"Defeat!\nLost 200M and 100G for loot\"", output);
+		Assert.Contains("[scene] SearchScene", output);
+		Assert.Contains("Marine=0", File.ReadAllText(phone.Prefs));
 	}
 }

@@ -333,8 +333,8 @@ namespace UnityEngine
 			}
 		}
 
-		// A rigidbody's solid (non-trigger) collider stops at another object's solid collider: a body
-		// falls until it lies on the ground.
+		// A rigidbody's solid (non-trigger) collider stops at a solid collider without a rigidbody: a
+		// body falls until it lies on the ground.
 		static bool Blocked(GameObject go)
 		{
 			foreach (Component c in go.components)
@@ -342,7 +342,7 @@ namespace UnityEngine
 				Collider a = c as Collider;
 				if (a == null || a.isTrigger || !a.Live) continue;
 				foreach (Collider b in All())
-					if (b.owner != go && !b.isTrigger && Overlap(a, b)) return true;
+					if (!b.isTrigger && b.owner.GetComponent<Rigidbody>() == null && Overlap(a, b)) return true;
 			}
 			return false;
 		}
