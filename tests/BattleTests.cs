@@ -122,4 +122,95 @@ public class BattleTests
 		Assert.Contains("[scene] SearchScene", output);
 		Assert.Contains("Marine=0", File.ReadAllText(phone.Prefs));
 	}
+
+	[Fact]
+	public void MinesShowAtStartAndBlowUpUnderIronUnits()
+	{
+		using Phone phone = new Phone();
+		phone.Preset["UnityEngine.Random.rng"] = new Middle();
+		// A marine where the mines fall: they show when the battle starts and leave it be.
+		string[] marine = Battle(phone, 3, "Marine=1 Population=1", "press TouchManager OnMarinDeckSelect\ntouch 816 377\nwait 2\n" +
+			"show DMine(Clone)\npress TouchManager OnStartBattle\nshow DMine(Clone)\nshow InvadeTxt").Split("OnStartBattle");
+		Assert.Matches(@"DMine\(Clone\) \(active\) colour \S+ \S+ \S+ \S+ hidden at \(7\d\.\d\d, 23\.50, ", marine[0]);
+		Assert.Matches(@"DMine\(Clone\) \(active\) colour \S+ \S+ \S+ \S+ at", marine[1]);
+		Assert.Contains("\"Input Population  1\"", marine[1]);
+		// A goliath there sets them off, and the blast takes the marine beside it too.
+		string goliath = Battle(phone, 3, "Marine=1 Goliath=1 Population=3", "press TouchManager OnGoliathDeckSelect\ntouch 816 377\n" +
+			"press TouchManager OnMarinDeckSelect\ntouch 916 377\nwait 2\npress TouchManager OnStartBattle\nshow InvadeTxt\nwait 1.1\nshow OGoliat(Clone)");
+		Assert.Contains("\"Input Population  0\"", goliath);
+		Assert.Contains("no object OGoliat(Clone)", goliath);
+	}
+
+	[Fact]
+	public void EnemyGhostsLockDownAndNukeIronUnits()
+	{
+		using Phone phone = new Phone();
+		phone.Preset["UnityEngine.Random.rng"] = new System.Random(1);
+		// Tanks, a goliath and marines at the back of the front island, in reach of planet 10's ghosts.
+		string output = Battle(phone, 10, "Marine=2 Goliath=1 Tank=2 Population=8", "press TouchManager OnTankDeckSelect\ntouch 1740 887\ntouch 1805 887\n" +
+			"press TouchManager OnGoliathDeckSelect\ntouch 1709 945\npress TouchManager OnMarinDeckSelect\ntouch 1771 945\ntouch 1852 916\n" +
+			"press TouchManager OnStartBattle\nwait 5.5\nshow OGoliat(Clone)\nwait 4\nshow Nuclear(Clone)");
+		Assert.Contains("  LockDownCircle (active)", output);
+		Assert.Contains("Nuclear(Clone) (active)", output);
+	}
+
+	[Fact]
+	public void EnemyTemplersStormAndMarinesBoost()
+	{
+		using Phone phone = new Phone();
+		phone.Preset["UnityEngine.Random.rng"] = new System.Random(1);
+		string output = Battle(phone, 6, "Marine=3 Population=3", "press TouchManager OnMarinDeckSelect\ntouch 1740 887\ntouch 1805 887\ntouch 1771 945\n" +
+			"press TouchManager OnStartBattle\nwait 5\nshow DMarine(Clone)\nwait 4\nshow CyonicStorm(Clone)");
+		Assert.Contains("  aThunderObj (active)", output);
+		Assert.Contains("CyonicStorm(Clone) (active)", output);
+		Assert.Equal(true, phone.Value("GameVar", "DSTEAMPEC"));
+	}
+
+	[Fact]
+	public void BoostEndsWithItsBattleAndGhostBulletsFollowLivingDefence()
+	{
+		using Phone phone = new Phone();
+		// A boost left from an earlier battle does not carry into planet 1, where marines never boost.
+		phone.Preset["GameVar.DSTEAMPEC"] = true;
+		string output = Battle(phone, 1, "Marine=1 Population=1 LiveUnit_Depence_Upgrade=5", "press TouchManager OnMarinDeckSelect\ntouch 1042 506\n" +
+			"press TouchManager OnStartBattle\nwait 4\nshow DMarine(Clone)");
+		Assert.Equal(false, phone.Value("GameVar", "DSTEAMPEC"));
+		Assert.Contains("  aThunderObj (inactive)", output);
+		Assert.Equal(0.8f - 5 * 0.07f, (float)phone.Value("GameVar", "OffenceUnitDamagedByDefenceGhostBullet"), 4);
+		Battle(phone, 8, "LiveUnit_Depence_Upgrade=5 IronUnit_Depence_Upgrade=9", "");
+		Assert.Equal(1.01f - 5 * 0.07f, (float)phone.Value("GameVar", "OffenceUnitDamagedByDefenceGhostBullet"), 4);
+	}
+
+	[Fact]
+	public void BackKeyAsksToQuitThenSavesAndLoadsMenu()
+	{
+		using Phone phone = new Phone();
+		string output = Battle(phone, 1, "Mineral=1234", "key escape\nanswer ApplicationQuit 1\nwait 0.1");
+		Assert.Contains("[phone] quitApplication", output);
+		Assert.Contains("[scene] MenuScene", output);
+		Assert.Contains("P14_Clear=0", File.ReadAllText(phone.Prefs));
+	}
+
+	[Fact]
+	public void InterstitialShowsAfterTheBattleUnlessAdsAreRemoved()
+	{
+		using Phone phone = new Phone();
+		phone.Preset["UnityEngine.Random.rng"] = new Middle();
+		// A goliath on the mines loses at once.
+		const string lose = "press TouchManager OnGoliathDeckSelect\ntouch 816 377\nwait 2\npress TouchManager OnStartBattle\nwait 4";
+		Assert.Contains("[ads] interstitial shown", Battle(phone, 3, "Goliath=1 Population=2", lose));
+		Assert.DoesNotContain("[ads] interstitial", Battle(phone, 3, "Goliath=1 Population=2 ads_hide=1", lose));
+	}
+
+	[Fact]
+	public void CameraPansWithinBoundsAndPinchZooms()
+	{
+		using Phone phone = new Phone();
+		string output = Battle(phone, 1, "", "drag 100 0\nshow Main Camera\ndrag 0 -2000\ndrag -3000 0\nshow Main Camera\n" +
+			"pinch 400\ndrag 100 0\nshow Main Camera\npinch -180");
+		Assert.Contains("Main Camera (active) tag MainCamera at (71.00, 79.19, -55.00)", output);
+		Assert.Contains("Main Camera (active) tag MainCamera at (161.00, 79.19, -10.00)", output);
+		Assert.Contains("Main Camera (active) tag MainCamera at (155.60, 79.19, -10.00)", output);
+		Assert.Equal(50f, phone.Value("GameVar", "ZoomValue"));
+	}
 }
