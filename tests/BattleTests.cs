@@ -13,6 +13,17 @@ public class BattleTests
 		return phone.Run("load example1\n" + commands, "TitleScene");
 	}
 
+	// Five marines at the back of the front island, placed through the camera (x 120 .. 124).
+	const string FiveMarines = "press TouchManager OnMarinDeckSelect\ntouch 1785 506\ntouch 1831 404\ntouch 1743 598\ntouch 1892 456\ntouch 1843 553\n";
+
+	// A random source that always gives the middle of the range: the mines fall at (73.5, -17.5),
+	// which the camera shows at pixel (816, 377).
+	class Middle : System.Random
+	{
+		public override int Next(int min, int max) { return min + (max - min) / 2; }
+		public override double NextDouble() { return 0.5; }
+	}
+
 	[Fact]
 	public void SetUpPlacesPlanetDefendersCastleDecksAndMineNotice()
 	{
@@ -26,6 +37,7 @@ public class BattleTests
 		string mines = Battle(phone, 3, "Elf=2", "show noti_popup_ctr(Clone)\nshow DeckElf\nshow DMine(Clone)");
 		Assert.Contains("text \"1.This planet has mines installed\n2.Mine is responsive to iron unit\"", mines);
 		Assert.Contains("DeckElf (active)", mines);
+		Assert.Contains("DMine(Clone) (active)", mines);
 		// Stage 13 sets its templer like stage 14 does (it made a ghost for the tag).
 		string thirteen = Battle(phone, 13, "", "show DTempler(Clone)");
 		Assert.Contains("DTempler(Clone) (active) tag dtempler0", thirteen);
@@ -54,17 +66,6 @@ public class BattleTests
 		Assert.Contains("OTank(Clone) (active) tag otank0", part[2]);
 	}
 
-	// Five marines at the back of the front island, placed through the camera (x 120 .. 124).
-	const string FiveMarines = "press TouchManager OnMarinDeckSelect\ntouch 1785 506\ntouch 1831 404\ntouch 1743 598\ntouch 1892 456\ntouch 1843 553\n";
-
-	// A random source that always gives the middle of the range: the mines fall at (73.5, -17.5),
-	// which the camera shows at pixel (816, 377).
-	class Middle : System.Random
-	{
-		public override int Next(int min, int max) { return min + (max - min) / 2; }
-		public override double NextDouble() { return 0.5; }
-	}
-
 	[Fact]
 	public void StartNeedsPlacedUnits()
 	{
@@ -86,6 +87,7 @@ public class BattleTests
 		string[] part = output.Split("> state");
 		Assert.Contains("cleared planets: 1;", part[1]);
 		Assert.Contains("mineral 1000, gas 1000", part[1]);
+		Assert.Contains("[ads] interstitial shown", part[1]);
 		Assert.Contains("MineralPoint (active) text \"500\"", part[1]);
 		Assert.Contains("GasPoint (active) text \"250\"", part[1]);
 		Assert.Contains("mineral 1700, gas 1350", part[2]);
@@ -117,7 +119,7 @@ public class BattleTests
 	{
 		using Phone phone = new Phone();
 		string output = Battle(phone, 1, "Marine=1 Population=1 Mineral=1000", "press TouchManager OnMarinDeckSelect\ntouch 1042 506\n" +
-			"press TouchManager OnStartBattle\nwait 14\nshow noti_popup_ctr(Clone)\npress noti_popup_ctr(Clone) OnCloseButton\nwait 0.1");
+			"press TouchManager OnStartBattle\nwait 11\nshow noti_popup_ctr(Clone)\npress noti_popup_ctr(Clone) OnCloseButton\nwait 0.1");
 		Assert.Contains("text \"Defeat!\nLost 200M and 100G for loot\"", output);
 		Assert.Contains("[scene] SearchScene", output);
 		Assert.Contains("Marine=0", File.ReadAllText(phone.Prefs));
