@@ -4,13 +4,12 @@ using Xunit;
 
 public class BattleTests
 {
-	// A saved game (PlayerPrefs lines) entering planet N: the title loads the save, then the battle
-	// scene plays with GameVar.EnterPlanet N, as the planet map leaves it.
+	// A saved game (PlayerPrefs lines, the planets before N cleared) enters planet N from the map.
 	static string Battle(Phone phone, int planet, string save, string commands)
 	{
+		for (int i = 1; i < planet; i++) save = "P" + i + "_Clear=1 " + save;
 		File.WriteAllText(phone.Prefs, save.Replace(' ', '\n'));
-		phone.Preset["GameVar.EnterPlanet"] = planet;
-		return phone.Run("load example1\n" + commands, "TitleScene");
+		return phone.Run("load SearchScene\ntap planet" + planet.ToString("00") + "\nwait 1.4\n" + commands, "TitleScene");
 	}
 
 	// Five marines at the back of the front island, placed through the camera (x 120 .. 124).
@@ -86,11 +85,11 @@ public class BattleTests
 			"press TouchManager OnStartBattle\nwait 25\nstate\nwait 5\nshow result_popup_ctr(Clone)\nstate\npress result_popup_ctr(Clone) OnOkButton\nwait 0.1");
 		string[] part = output.Split("> state");
 		Assert.Contains("cleared planets: 1;", part[1]);
-		Assert.Contains("mineral 1000, gas 1000", part[1]);
+		Assert.Contains("mineral 800, gas 900", part[1]);
 		Assert.Contains("[ads] interstitial shown", part[1]);
 		Assert.Contains("MineralPoint (active) text \"500\"", part[1]);
 		Assert.Contains("GasPoint (active) text \"250\"", part[1]);
-		Assert.Contains("mineral 1700, gas 1350", part[2]);
+		Assert.Contains("mineral 1500, gas 1250", part[2]);
 		Assert.Contains("[scene] SearchScene", part[2]);
 		string save = File.ReadAllText(phone.Prefs);
 		Assert.Contains("P1_Clear=1", save);
@@ -107,9 +106,9 @@ public class BattleTests
 		Assert.Contains("width:187, height:10) EnergyGreenTexture", tank);
 		// Four ninjas beside the castle bring it down on planets 13 and 14.
 		const string ninjas = "press TouchManager OnNinjaDeckSelect\ntouch 636 538\ntouch 624 473\ntouch 647 598\ntouch 671 506\npress TouchManager OnStartBattle\nwait 6\nstate\nshow noti_popup_ctr(Clone)";
-		Assert.Contains("cleared planets: 13;", Battle(phone, 13, "Ninja=4 Population=8", ninjas));
+		Assert.Contains(" 12 13; entering 13", Battle(phone, 13, "Ninja=4 Population=8", ninjas));
 		string last = Battle(phone, 14, "Ninja=4 Population=8", ninjas + "\npress noti_popup_ctr(Clone) OnCloseButton\nwait 0.1");
-		Assert.Contains("cleared planets: 14;", last);
+		Assert.Contains(" 13 14; entering 14", last);
 		Assert.Contains("text \"Victory. All Mission Completed.\nFederal district is peaceful again\"", last);
 		Assert.Contains("[scene] MenuScene", last);
 	}
@@ -147,11 +146,12 @@ public class BattleTests
 	public void EnemyGhostsLockDownAndNukeIronUnits()
 	{
 		using Phone phone = new Phone();
-		phone.Preset["UnityEngine.Random.rng"] = new System.Random(1);
-		// Tanks, a goliath and marines at the back of the front island, in reach of planet 10's ghosts.
+		phone.Preset["UnityEngine.Random.rng"] = new System.Random(3);
+		// Tanks, a goliath and marines at the back of the front island, in reach of planet 10's ghosts;
+		// with these random numbers the ghosts' first picks are a nuke and a lock-down.
 		string output = Battle(phone, 10, "Marine=2 Goliath=1 Tank=2 Population=8", "press TouchManager OnTankDeckSelect\ntouch 1740 887\ntouch 1805 887\n" +
 			"press TouchManager OnGoliathDeckSelect\ntouch 1709 945\npress TouchManager OnMarinDeckSelect\ntouch 1771 945\ntouch 1852 916\n" +
-			"press TouchManager OnStartBattle\nwait 5.5\nshow OGoliat(Clone)\nwait 4\nshow Nuclear(Clone)");
+			"press TouchManager OnStartBattle\nwait 5.5\nshow OGoliat(Clone)\nshow Nuclear(Clone)");
 		Assert.Contains("  LockDownCircle (active)", output);
 		Assert.Contains("Nuclear(Clone) (active)", output);
 	}
@@ -162,7 +162,7 @@ public class BattleTests
 		using Phone phone = new Phone();
 		phone.Preset["UnityEngine.Random.rng"] = new System.Random(1);
 		string output = Battle(phone, 6, "Marine=3 Population=3", "press TouchManager OnMarinDeckSelect\ntouch 1740 887\ntouch 1805 887\ntouch 1771 945\n" +
-			"press TouchManager OnStartBattle\nwait 5\nshow DMarine(Clone)\nwait 4\nshow CyonicStorm(Clone)");
+			"press TouchManager OnStartBattle\nwait 5\nshow DMarine(Clone)\nwait 5\nshow CyonicStorm(Clone)");
 		Assert.Contains("  aThunderObj (active)", output);
 		Assert.Contains("CyonicStorm(Clone) (active)", output);
 		Assert.Equal(true, phone.Value("GameVar", "DSTEAMPEC"));
@@ -172,12 +172,15 @@ public class BattleTests
 	public void BoostEndsWithItsBattleAndGhostBulletsFollowLivingDefence()
 	{
 		using Phone phone = new Phone();
-		// A boost left from an earlier battle does not carry into planet 1, where marines never boost.
-		phone.Preset["GameVar.DSTEAMPEC"] = true;
-		string output = Battle(phone, 1, "Marine=1 Population=1 LiveUnit_Depence_Upgrade=5", "press TouchManager OnMarinDeckSelect\ntouch 1042 506\n" +
-			"press TouchManager OnStartBattle\nwait 4\nshow DMarine(Clone)");
+		// Enemy marines boost on planet 3; back on the map, planet 1 starts without that boost.
+		const string marine = "press TouchManager OnMarinDeckSelect\ntouch 1042 506\npress TouchManager OnStartBattle\nwait 4\n";
+		string output = Battle(phone, 3, "Marine=2 Population=2 LiveUnit_Depence_Upgrade=5", marine + "show DMarine(Clone)\n" +
+			"key escape\nanswer ApplicationQuit 1\nwait 0.1\nload SearchScene\ntap planet01\nwait 1.4\n" + marine + "show DMarine(Clone)");
+		string[] part = output.Split("> tap planet01");
+		Assert.Contains("  aThunderObj (active)", part[0]);
+		Assert.Contains("[scene] MenuScene", part[0]);
+		Assert.Contains("  aThunderObj (inactive)", part[1]);
 		Assert.Equal(false, phone.Value("GameVar", "DSTEAMPEC"));
-		Assert.Contains("  aThunderObj (inactive)", output);
 		Assert.Equal(0.8f - 5 * 0.07f, (float)phone.Value("GameVar", "OffenceUnitDamagedByDefenceGhostBullet"), 4);
 		Battle(phone, 8, "LiveUnit_Depence_Upgrade=5 IronUnit_Depence_Upgrade=9", "");
 		Assert.Equal(1.01f - 5 * 0.07f, (float)phone.Value("GameVar", "OffenceUnitDamagedByDefenceGhostBullet"), 4);
