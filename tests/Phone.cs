@@ -22,7 +22,7 @@ public sealed class Phone : IDisposable
 	}
 
 	public readonly string Prefs = Path.GetTempFileName();
-	/// <summary>Static fields set in each fresh game before the commands run, as the editor could set them: Preset["GameVar.EnterPlanet"] = 3.</summary>
+	/// <summary>Static fields set in each fresh game before the commands run: Preset["UnityEngine.Random.rng"] = a random source of the test's own.</summary>
 	public readonly Dictionary<string, object> Preset = new Dictionary<string, object>();
 	GameCopy game;
 
