@@ -104,7 +104,8 @@ public class BattleTests
 		string tank = Battle(phone, 1, "Tank=1 Population=2 IronUnit_Opence_Upgrade=10 IronUnit_Depence_Upgrade=10",
 			"press TouchManager OnTankDeckSelect\ntouch 1042 506\npress TouchManager OnStartBattle\nwait 3\nscreen");
 		Assert.Contains("width:187, height:10) EnergyGreenTexture", tank);
-		// Four ninjas beside the castle bring it down on planets 13 and 14.
+		// Four ninjas beside the castle bring it down on planets 13 and 14 (defenders placed at random).
+		phone.Preset["UnityEngine.Random.rng"] = new System.Random(1);
 		const string ninjas = "press TouchManager OnNinjaDeckSelect\ntouch 636 538\ntouch 624 473\ntouch 647 598\ntouch 671 506\npress TouchManager OnStartBattle\nwait 6\nstate\nshow noti_popup_ctr(Clone)";
 		Assert.Contains(" 12 13; entering 13", Battle(phone, 13, "Ninja=4 Population=8", ninjas));
 		string last = Battle(phone, 14, "Ninja=4 Population=8", ninjas + "\npress noti_popup_ctr(Clone) OnCloseButton\nwait 0.1");
