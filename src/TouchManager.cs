@@ -838,7 +838,7 @@ public class TouchManager : MonoBehaviour {
 								TargettingUnit = rayHit.collider.gameObject;
 								rayHit.collider.gameObject.SendMessage("ShowSelectMark",0.01f);
 							}
-							else if(rayHit.transform.tag.Length > 6 && rayHit.transform.tag.Substring(0,5) == "otank")
+							else if(rayHit.transform.tag.Length > 5 && rayHit.transform.tag.Substring(0,5) == "otank")
 							{
 								rayHit.collider.gameObject.SendMessage("ShowSelectMark",0.01f);
 							}
