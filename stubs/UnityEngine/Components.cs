@@ -249,7 +249,9 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public bool useGravity = true;
 		public bool isKinematic;
-		public void AddForce(Vector3 force) { velocity += force * Time.deltaTime; }
+		public float mass = 1f;
+		// A force acts for one fixed physics step (Unity's default 0.02 s) on the body's mass.
+		public void AddForce(Vector3 force) { velocity += force * (0.02f / mass); }
 	}
 
 	public static class Physics
