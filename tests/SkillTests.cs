@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -9,18 +10,26 @@ public class SkillTests
 	// space warp, storm), the ghost's nuclear slot and the ghost menu's close button.
 	const string Left = "touch 360 170", Nuclear = "touch 670 170", GhostClose = "touch 905 245";
 
-	// A saved game (PlayerPrefs lines; null keeps the last one) entering planet N, 0 being the random
-	// opponent; the battle's random numbers come from the seed.
+	// A saved game (PlayerPrefs lines, the planets before N cleared; null keeps the last save) enters a
+	// battle: planet N from the map, a skill tutorial (15 .. 18) from the map's tutorial menu, or the
+	// random opponent (0) from the bridge's search. The game's random numbers come from the seed.
 	static string Battle(Phone phone, int planet, string save, int seed, params string[] commands)
 	{
+		for (int i = 1; i < planet && planet < 15 && save != null; i++) save = "P" + i + "_Clear=1 " + save;
 		if (save != null) File.WriteAllText(phone.Prefs, save.Replace(' ', '\n'));
-		phone.Preset["GameVar.EnterPlanet"] = planet;
 		phone.Preset["UnityEngine.Random.rng"] = new Random(seed);
-		return phone.Run("load example1\n" + string.Join("\n", commands), "TitleScene");
+		string enter = planet == 0 ? "load BridgeScene\nactivate search_popup_ctr\nwait 21"
+			: planet >= 15 ? "load SearchScene\npress SearchManager OnTutorial\nanswer showMenuDialogResult_Tutorial " + (planet - 15) + "\nwait 0.1"
+			: "load SearchScene\ntap planet" + planet.ToString("00") + "\nwait 1.4";
+		return phone.Run(enter + "\n" + string.Join("\n", commands), "TitleScene");
 	}
 
-	// A skill tutorial chosen on the map's tutorial menu (0 .. 3), its unit placed and the battle started.
-	static string[] Tutorial(int n, string deck) { return new[] { "answer showMenuDialogResult_Tutorial " + n, "wait 0.1", "press TouchManager " + deck, "tap readyisland", "press TouchManager OnStartBattle" }; }
+	// The skill tutorial of stage N entered, its unit placed and the battle started.
+	static string Tutorial(Phone phone, int stage, string save, string deck, params string[] commands)
+	{
+		string[] start = { "press TouchManager " + deck, "tap readyisland", "press TouchManager OnStartBattle" };
+		return Battle(phone, stage, save, 1, start.Concat(commands).ToArray());
+	}
 
 	static float Distance(Match a, Match b)
 	{
@@ -154,7 +163,7 @@ public class SkillTests
 	public void StimTutorialRunsItsLinesAndRewardsOnce()
 	{
 		using Phone phone = new Phone();
-		string output = Battle(phone, 1, "", 1, "answer showMenuDialogResult_Tutorial 0", "wait 0.1", "show skill_tutorial_obj(Clone)",
+		string output = Battle(phone, 15, "", 1, "show skill_tutorial_obj(Clone)",
 			"wait 5", "show StoryTxt", "wait 5", "show StoryTxt", "press TouchManager OnMarinDeckSelect", "tap readyisland", "touch 1300 300",
 			"state", "show InvadeTxt", "press TouchManager OnStartBattle", "tap OMarine(Clone)", Left, "wait 13", "show result_popup_ctr(Clone)",
 			"wait 11.5", "show StoryTxt", "press result_popup_ctr(Clone) OnOkButton", "wait 0.1");
@@ -174,9 +183,9 @@ public class SkillTests
 		Assert.Equal(15500, phone.Value("GameVar", "Mineral"));
 		Assert.True((bool)phone.Value("GameVar", "Tutorial01"));
 		// Done once: the menu only tells so.
-		string again = Battle(phone, 1, null, 1, "answer showMenuDialogResult_Tutorial 0", "wait 0.1", "state");
+		string again = Battle(phone, 15, null, 1, "state");
 		Assert.Contains("[phone] showToast already completed the tutorial", again);
-		Assert.Contains("entering 1;", again);
+		Assert.Contains("scene SearchScene", again);
 	}
 
 	[Fact]
@@ -184,14 +193,13 @@ public class SkillTests
 	{
 		using Phone phone = new Phone();
 		string[][] stage = {
-			new[] { "1", "OnghostDeckSelect", "OGhost(Clone)", Left, "DTank(Clone)", "Tutorial02" },
-			new[] { "2", "OnghostDeckSelect", "OGhost(Clone)", Nuclear, "DMarine(Clone)", "Tutorial03" },
-			new[] { "3", "OnTemplerDeckSelect", "OTempler(Clone)", Left, "DMarine(Clone)", "Tutorial04" } };
+			new[] { "16", "OnghostDeckSelect", "OGhost(Clone)", Left, "DTank(Clone)", "Tutorial02" },
+			new[] { "17", "OnghostDeckSelect", "OGhost(Clone)", Nuclear, "DMarine(Clone)", "Tutorial03" },
+			new[] { "18", "OnTemplerDeckSelect", "OTempler(Clone)", Left, "DMarine(Clone)", "Tutorial04" } };
 		string save = "first_skill_tutorial=1";
 		foreach (string[] s in stage)
 		{
-			string[] commands = Tutorial(int.Parse(s[0]), s[1]);
-			string output = Battle(phone, 1, save, 1, commands[0], commands[1], "show skill_tutorial_obj(Clone)", commands[2], commands[3], commands[4],
+			string output = Tutorial(phone, int.Parse(s[0]), save, s[1], "show skill_tutorial_obj(Clone)",
 				"tap " + s[2], s[3], "tap " + s[4], "wait 4", "state", "show result_popup_ctr(Clone)", "press result_popup_ctr(Clone) OnOkButton", "wait 0.1");
 			save = null;
 			// Only the first entry shows the tutorial text; no stage spends the player's spells.
@@ -207,8 +215,7 @@ public class SkillTests
 	public void LosingAllUnitsFailsTheTutorial()
 	{
 		using Phone phone = new Phone();
-		string output = Battle(phone, 1, "", 1, "answer showMenuDialogResult_Tutorial 2", "wait 0.1", "press TouchManager OnghostDeckSelect", "tap readyisland",
-			"press TouchManager OnStartBattle", "wait 10", "show noti_popup_ctr(Clone)", "press noti_popup_ctr(Clone) OnCloseButton", "wait 0.1");
+		string output = Tutorial(phone, 17, "", "OnghostDeckSelect", "wait 10", "show noti_popup_ctr(Clone)", "press noti_popup_ctr(Clone) OnCloseButton", "wait 0.1");
 		Assert.Contains("text \"튜토리얼 실패!\n아쉽네요 다시 도전하세요\"", output);
 		Assert.Contains("[scene] SearchScene", output);
 		Assert.False((bool)phone.Value("GameVar", "Tutorial03"));
@@ -220,7 +227,7 @@ public class SkillTests
 		using Phone phone = new Phone();
 		string output = Battle(phone, 0, "Marine=2 Population=2", 1, "wait 0.1", "show Dcastle", "show CtrInGame", "show DTank(Clone)",
 			"press TouchManager OnMarinDeckSelect", "tap readyisland", "press CtrInGame OnReadyButton", "show DiscriptPvP", "tap readyisland", "state",
-			"wait 4.5", "show DiscriptPvP", "wait 2", "show DTank(Clone)", "wait 3", "show ReadyNum", "wait 1.5", "show ReadyNum", "wait 1.5", "show ReadyNum",
+			"wait 4.5", "show DiscriptPvP", "wait 2", "show DTank(Clone)", "wait 4.5", "show ReadyNum", "wait 1.5", "show ReadyNum", "wait 1.5", "show ReadyNum",
 			"wait 1.5", "show CtrInGame");
 		string[] part = output.Split("> press CtrInGame OnReadyButton");
 		// No castle; the army waits hidden, its population 22 or 23 (of 23), under a flag.
@@ -253,7 +260,7 @@ public class SkillTests
 			"touch 700 250", "touch 900 250", "touch 1100 250", "touch 1300 250", "touch 1500 250", "touch 1100 100",
 			"press TouchManager OnMarinDeckSelect", "touch 1300 100", "press CtrInGame OnReadyButton", "wait 37", "state", "show noti_popup_ctr(Clone)",
 			"press noti_popup_ctr(Clone) OnCloseButton", "wait 0.1" };
-		string output = Battle(phone, 0, "Tank=11 Marine=1 Population=23", 28, place);
+		string output = Battle(phone, 0, "Tank=11 Marine=1 Population=23", 49, place);
 		Assert.Contains("mineral 17500, gas 9000, thunder 1700", output);
 		Assert.Contains("text \"Victory!\nDeprive 500M 250G of enemy.\nplus victory reward 1500M 500G 200thunder\"", output);
 		Assert.Contains("[scene] MenuScene", output);
