@@ -272,7 +272,7 @@ public class SkillTests
 	{
 		using Phone phone = new Phone();
 		string output = Battle(phone, 0, "Marine=1 Population=1", 1, "press TouchManager OnMarinDeckSelect", "tap readyisland",
-			"press CtrInGame OnReadyButton", "wait 30", "show noti_popup_ctr(Clone)", "press noti_popup_ctr(Clone) OnCloseButton", "wait 0.1");
+			"press CtrInGame OnReadyButton", "wait 25", "show noti_popup_ctr(Clone)", "press noti_popup_ctr(Clone) OnCloseButton", "wait 0.1");
 		Assert.Contains("text \"Defeat!\nLost 500M and 250G for loot to enemy\"", output);
 		Assert.Contains("[scene] MenuScene", output);
 	}
