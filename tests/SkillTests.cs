@@ -38,14 +38,21 @@ public class SkillTests
 		return (float)Math.Sqrt(d);
 	}
 
+	// The castle's health bar in each printed screen: only the marine shoots at it (1.7 a shot).
+	static int[] Castle(string output)
+	{
+		return Regex.Matches(output, @"\(x:418, y:423, width:(\d+), height:10\) EnergyGreenTexture").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+	}
+
 	[Fact]
-	public void StimPackMakesMarinesRunAtEightPointTwo()
+	public void StimPackMakesMarinesRunAndFireFaster()
 	{
 		using Phone phone = new Phone();
-		string output = Battle(phone, 1, "Marine=1 Population=1 SteamPec_Upgrade=1", 1,
+		string[] fight = { "wait 2.5", "screen", "wait 1", "screen" };
+		string output = Battle(phone, 1, "Marine=1 Population=1 SteamPec_Upgrade=1", 1, new[] {
 			"press TouchManager OnMarinDeckSelect", "touch 1500 150", "press TouchManager OnStartBattle",
 			"wait 0.5", "show OMarine(Clone)", "wait 1", "show OMarine(Clone)",
-			"tap OMarine(Clone)", "screen", Left, "show OMarine(Clone)", "wait 1", "show OMarine(Clone)");
+			"tap OMarine(Clone)", "screen", Left, "show OMarine(Clone)", "wait 1", "show OMarine(Clone)" }.Concat(fight).ToArray());
 		MatchCollection at = Regex.Matches(output, @"OMarine\(Clone\) \(active\) tag omarine0 at \((\S+), (\S+), (\S+)\)");
 		Assert.Equal(4.5f, Distance(at[0], at[1]), 1);
 		Assert.Equal(8.2f, Distance(at[2], at[3]), 1);
@@ -54,11 +61,16 @@ public class SkillTests
 		Assert.Contains("  SelectMark (active)", stim);
 		Assert.Contains("  aThunderObj (active)", stim.Substring(stim.IndexOf("> wait 1")));
 		Assert.True((bool)phone.Value("GameVar", "OSTEAMPEC"));
-		// Without the upgrade the slot holds an empty button that does nothing.
-		string plain = Battle(phone, 1, "Marine=1 Population=1", 1, "press TouchManager OnMarinDeckSelect", "tap readyisland",
-			"press TouchManager OnStartBattle", "tap OMarine(Clone)", "screen", Left);
+		int[] castle = Castle(output.Substring(output.IndexOf("> wait 2.5")));
+		// Without the upgrade the slot holds an empty button that does nothing; the marine fires a
+		// shot each 0.4 s of its clip, against 0.16 s with the stim pack.
+		string plain = Battle(phone, 1, "Marine=1 Population=1", 1, new[] { "press TouchManager OnMarinDeckSelect", "touch 1500 150",
+			"press TouchManager OnStartBattle", "tap OMarine(Clone)", "screen", Left, "wait 3" }.Concat(fight).ToArray());
 		Assert.Contains("button (x:210, y:760, width:300, height:300) EmptyButton", plain);
 		Assert.False((bool)phone.Value("GameVar", "OSTEAMPEC"));
+		int[] slow = Castle(plain.Substring(plain.IndexOf("> wait 2.5")));
+		Assert.InRange(castle[0] - castle[1], 9, 12);
+		Assert.InRange(slow[0] - slow[1], 3, 5);
 	}
 
 	[Fact]
