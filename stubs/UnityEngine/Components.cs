@@ -47,7 +47,7 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
+		internal bool isPlaying;
 		public void Play() { isPlaying = true; Host.Event("[effect] " + name + " plays"); }
 		public void Stop() { isPlaying = false; }
 	}
@@ -241,8 +241,6 @@ namespace UnityEngine
 			return true;
 		}
 	}
-
-	public enum ForceMode { Force, Impulse }
 
 	public class Rigidbody : Component
 	{

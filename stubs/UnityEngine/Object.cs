@@ -335,7 +335,7 @@ namespace UnityEngine
 				if (co.methodName == methodName) { co.done = true; coroutines.Remove(co); }
 		}
 
-		public void StopAllCoroutines()
+		internal void StopAllCoroutines()
 		{
 			foreach (Coroutine co in coroutines) co.done = true;
 			coroutines.Clear();
@@ -377,10 +377,9 @@ namespace UnityEngine
 			if (value != null) value.children.Add(this);
 		}
 
-		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
-		public int childCount { get { return children.Count; } }
+		internal Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
 
-		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
+		internal Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 		public Vector3 localScale { get { return scale; } set { scale = value; } }
 
@@ -396,10 +395,9 @@ namespace UnityEngine
 			set { localRot = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-
-		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(LossyScale(), p); }
-		public Vector3 InverseTransformPoint(Vector3 p)
+		
+		internal Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(LossyScale(), p); }
+		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 s = LossyScale();
 			Vector3 l = Quaternion.Inverse(rotation) * (p - position);

@@ -165,6 +165,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Host.Event("[log] " + message); }
-		public static void LogError(object message) { Host.Event("[error] " + message); }
+		internal static void LogError(object message) { Host.Event("[error] " + message); }
 	}
 }
