@@ -19,7 +19,7 @@ namespace UnityEngine.SocialPlatforms
 	}
 
 	// Unity's default platform until a plugin activates another: reports need a signed-in user.
-	public class Local : ISocialPlatform, ILocalUser
+	internal class Local : ISocialPlatform, ILocalUser
 	{
 		bool signedIn;
 		public ILocalUser localUser { get { return this; } }
