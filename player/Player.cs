@@ -47,6 +47,7 @@ public static class Player
 			case "drag": Drag(new Vector2(F(a[1]), F(a[2])), a.Length > 3 ? ScreenPoint(a[3]) : new Vector2(Screen.width / 2f, Screen.height / 2f)); break;
 			case "pinch": Pinch(F(a[1])); break;
 			case "press":
+				if (!Scenes.Named(a[1]).activeInHierarchy) output.WriteLine("[player] " + a[1] + " is not shown");
 				Scenes.Named(a[1]).SendMessage(a[2], a.Length > 3 ? string.Join(" ", a, 3, a.Length - 3) : null);
 				Frames(1);
 				break;
@@ -125,7 +126,8 @@ public static class Player
 	{
 		const int steps = 10;
 		Vector2 c = new Vector2(Screen.width / 2f, Screen.height / 2f), step = new Vector2(d / 2f / steps, 0);
-		Vector2 a = c - new Vector2(100, 0), b = c + new Vector2(100, 0);
+		float apart = 100 + Math.Max(0, -d / 2);
+		Vector2 a = c - new Vector2(apart, 0), b = c + new Vector2(apart, 0);
 		for (int i = 0; i < steps; i++)
 		{
 			a = a - step; b = b + step;

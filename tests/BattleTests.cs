@@ -205,7 +205,7 @@ public class BattleTests
 		// A goliath on the mines loses at once.
 		const string lose = "press TouchManager OnGoliathDeckSelect\ntouch 816 377\nwait 2\npress TouchManager OnStartBattle\nwait 4";
 		Assert.Contains("[ads] interstitial shown", Battle(phone, 3, "Goliath=1 Population=2", lose));
-		Assert.DoesNotContain("[ads] interstitial", Battle(phone, 3, "Goliath=1 Population=2 ads_hide=1", lose));
+		Assert.DoesNotContain("[ads] interstitial shown", Battle(phone, 3, "Goliath=1 Population=2 ads_hide=1", lose));
 	}
 
 	[Fact]

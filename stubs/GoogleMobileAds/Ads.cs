@@ -32,7 +32,7 @@ namespace GoogleMobileAds.Api
 	{
 		bool loaded;
 		public InterstitialAd(string adUnitId) { }
-		public void LoadAd(AdRequest request) { loaded = true; }
+		public void LoadAd(AdRequest request) { loaded = true; Host.Event("[ads] interstitial loaded"); }
 		public bool IsLoaded() { return loaded; }
 		public void Show() { loaded = false; Host.Event("[ads] interstitial shown"); }
 	}

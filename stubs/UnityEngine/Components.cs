@@ -204,10 +204,9 @@ namespace UnityEngine
 			float b = Vector3.Dot(oc, ray.direction), c = Vector3.Dot(oc, oc) - WorldRadius * WorldRadius;
 			float disc = b * b - c;
 			distance = 0;
-			if (disc < 0) return false;
-			float sq = (float)Math.Sqrt(disc);
-			distance = -b - sq;
-			if (distance < 0) distance = -b + sq;
+			// As in Unity, a ray that starts inside a collider does not hit it.
+			if (disc < 0 || c < 0) return false;
+			distance = -b - (float)Math.Sqrt(disc);
 			return distance >= 0;
 		}
 	}
@@ -236,8 +235,8 @@ namespace UnityEngine
 				near = Math.Max(near, Math.Min(t1, t2));
 				far = Math.Min(far, Math.Max(t1, t2));
 			}
-			if (near > far || far < 0) return false;
-			distance = near >= 0 ? near : far;
+			if (near > far || near < 0) return false;
+			distance = near;
 			return true;
 		}
 	}
@@ -320,6 +319,7 @@ namespace UnityEngine
 				{
 					Collider a = all[i], b = all[j];
 					if (!a.isTrigger && !b.isTrigger) continue;
+					if (a.owner.GetComponent<Rigidbody>() == null && b.owner.GetComponent<Rigidbody>() == null) continue;
 					if (a.owner == b.owner || !Overlap(a, b)) continue;
 					now.Add(new KeyValuePair<Collider, Collider>(a, b));
 				}
@@ -352,7 +352,6 @@ namespace UnityEngine
 			if (!to.Live || !other.Live) return;
 			foreach (MonoBehaviour b in Host.Behaviours(to.owner, false))
 			{
-				if (!b.enabled) continue;
 				System.Reflection.MethodInfo m = Host.FindMethod(b.GetType(), message);
 				if (m == null) continue;
 				try { m.Invoke(b, new object[] { other }); }

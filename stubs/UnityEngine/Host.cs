@@ -85,12 +85,12 @@ namespace UnityEngine
 				foreach (Coroutine co in b.coroutines.ToArray())
 					if (!co.done && co.yieldedAt != frame && Ready(co)) Advance(co);
 			Physics.Step();
+			Animation.Tick();
 			Broadcast("LateUpdate");
+			DestroyDue();
 			GUI.BeginFrame();
 			Broadcast("OnGUI");
 			Input.EndFrame();
-			Animation.Tick();
-			DestroyDue();
 		}
 
 		static void DoLoad()

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 
 namespace UnityEngine
 {
@@ -122,10 +123,22 @@ namespace UnityEngine
 					foreach (string line in File.ReadAllLines(path))
 					{
 						int i = line.IndexOf('=');
-						if (i > 0) values[line.Substring(0, i)] = line.Substring(i + 1).Replace("\\n", "\n").Replace("\\\\", "\\");
+						if (i > 0) values[line.Substring(0, i)] = Unescape(line.Substring(i + 1));
 					}
 				return values;
 			}
+		}
+
+		// A saved line holds "\\" for a backslash and "\n" for a line break.
+		static string Unescape(string v)
+		{
+			StringBuilder s = new StringBuilder();
+			for (int i = 0; i < v.Length; i++)
+			{
+				if (v[i] == '\\' && i + 1 < v.Length) { i++; s.Append(v[i] == 'n' ? '\n' : v[i]); }
+				else s.Append(v[i]);
+			}
+			return s.ToString();
 		}
 
 		static void Set(string key, string value)
