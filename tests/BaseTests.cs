@@ -101,13 +101,15 @@ public class BaseTests
 	public void BackKeySavesAndOpensExitPopup()
 	{
 		using Phone phone = new Phone();
-		string output = Base(phone, "tap Mineral\nstate\nkey escape\nwait 0.1\nshow exit_popup_ctr(Clone)\npress info_popup OnNormalPopup marin\nshow info_popup\npress exit_popup_ctr(Clone) OnCloseButton\nshow exit_popup_ctr(Clone)\nwait 0.5\nshow exit_popup_ctr(Clone)\npress info_popup OnNormalPopup marin\nshow info_popup");
+		string output = Base(phone, "answer showMenuDialogResult 0\ntap Mineral\nstate\nkey escape\nwait 0.1\nshow exit_popup_ctr(Clone)\npress info_popup OnNormalPopup marin\nshow info_popup\npress exit_popup_ctr(Clone) OnCloseButton\nshow exit_popup_ctr(Clone)\nwait 0.5\nshow exit_popup_ctr(Clone)\npress info_popup OnNormalPopup marin\nshow info_popup");
 		Assert.Contains("exit_popup_ctr(Clone) (active)", output);
 		Assert.Contains("info_popup (active) at (0.00, 2.23, -5.00)\n  normal (inactive)", output);
 		Assert.Contains("exit_popup_ctr(Clone) (inactive)", output);
 		Assert.Contains("[player] no object exit_popup_ctr(Clone)", output);
 		Assert.Contains("info_popup (active) at (0.00, 2.23, -5.00)\n  normal (active)", output);
 		int mineral = Amounts(output, "mineral")[0];
+		// The construction is saved too (only SaveConstruction fills the supply's gauge text).
+		Assert.Contains("Supply_Text0=building", File.ReadAllText(phone.Prefs));
 
 		output = Base(phone, "state\nkey escape\nwait 0.1\npress exit_popup_ctr(Clone) OnGameOverQuit\nstate");
 		Assert.Equal(new[] { mineral }, Amounts(output, "mineral"));
@@ -147,7 +149,9 @@ public class BaseTests
 		Assert.Contains("Mineral=" + Amounts(output, "mineral")[0], File.ReadAllText(phone.Prefs));
 		Assert.True(output.IndexOf("[scene] BridgeScene") > output.IndexOf("> wait 0.5"));
 		Assert.Contains("texture (x:0, y:0, width:1920, height:1080) white", output);
-		Assert.Contains("[scene] StoreScene", Base(phone, "press MenuManager OnStoreButton\nwait 0.1"));
+		output = Base(phone, "tap Mineral\nstate\npress MenuManager OnStoreButton\nwait 0.1");
+		Assert.Contains("[scene] StoreScene", output);
+		Assert.Contains("Mineral=" + Amounts(output, "mineral")[0], File.ReadAllText(phone.Prefs));
 		output = Base(phone, "tap Mineral\nstate\npress MenuManager OnBuyElf\nwait 0.1");
 		Assert.Contains("[scene] StoreScene", output);
 		Assert.Contains("Mineral=" + Amounts(output, "mineral")[0], File.ReadAllText(phone.Prefs));

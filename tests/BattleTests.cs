@@ -82,8 +82,14 @@ public class BattleTests
 	{
 		using Phone phone = new Phone();
 		string output = Battle(phone, 1, "Marine=5 Population=5 Mineral=1000 Gas=1000", FiveMarines +
-			"press TouchManager OnStartBattle\nwait 25\nstate\nwait 5\nshow result_popup_ctr(Clone)\nstate\npress result_popup_ctr(Clone) OnOkButton\nwait 0.1");
+			"press TouchManager OnStartBattle\nwait 23.5\nshow Dcastle\nwait 0.1\nstate\nwait 2.4\nshow result_popup_ctr(Clone)\nwait 0.2\nshow result_popup_ctr(Clone)\n" +
+			"wait 3.9\nshow result_popup_ctr(Clone)\nstate\npress result_popup_ctr(Clone) OnOkButton\nwait 0.1");
 		string[] part = output.Split("> state");
+		// The castle falls within the 0.1 s before the first state; the result popup comes 2.5 s later.
+		Assert.Contains("Dcastle (active)", part[0]);
+		string[] popup = part[1].Split("> wait ");
+		Assert.Contains("no object result_popup_ctr(Clone)", popup[1]);
+		Assert.Contains("result_popup_ctr(Clone) (active)", popup[2]);
 		Assert.Contains("cleared planets: 1;", part[1]);
 		Assert.Contains("mineral 800, gas 900", part[1]);
 		Assert.Contains("[ads] interstitial shown", part[1]);
@@ -205,6 +211,8 @@ public class BattleTests
 		// A goliath on the mines loses at once.
 		const string lose = "press TouchManager OnGoliathDeckSelect\ntouch 816 377\nwait 2\npress TouchManager OnStartBattle\nwait 4";
 		Assert.Contains("[ads] interstitial shown", Battle(phone, 3, "Goliath=1 Population=2", lose));
+		// The defeat has saved the placed goliath as spent, with its notice still open.
+		Assert.Contains("Goliath=0", File.ReadAllText(phone.Prefs));
 		Assert.DoesNotContain("[ads] interstitial shown", Battle(phone, 3, "Goliath=1 Population=2 ads_hide=1", lose));
 	}
 
@@ -216,7 +224,7 @@ public class BattleTests
 			"pinch 400\ndrag 100 0\nshow Main Camera\npinch -180");
 		Assert.Contains("Main Camera (active) tag MainCamera at (71.00, 79.19, -55.00)", output);
 		Assert.Contains("Main Camera (active) tag MainCamera at (161.00, 79.19, -10.00)", output);
-		Assert.Contains("Main Camera (active) tag MainCamera at (155.60, 79.19, -10.00)", output);
+		Assert.Contains("Main Camera (active) tag MainCamera at (155.60, 79.19, -10.00) field of view 15\n", output);
 		Assert.Equal(50f, phone.Value("GameVar", "ZoomValue"));
 	}
 }

@@ -80,6 +80,7 @@ public class MapTests
 		Assert.Contains("[phone] showToast Loading Tutorial. wait..", output);
 		Assert.Contains("[scene] example1", output);
 		Assert.Contains("entering 18;", output);
+		Assert.Contains("Mineral=15000", File.ReadAllText(phone.Prefs));
 	}
 
 	[Fact]
@@ -108,6 +109,10 @@ public class MapTests
 		Assert.Contains("[scene] example1", output);
 		Assert.Contains("entering 0;", output);
 		Assert.Contains("Mineral=14800", File.ReadAllText(phone.Prefs));
+		// On a new save, the search has saved before the battle loads.
+		File.Delete(phone.Prefs);
+		Assert.DoesNotContain("[scene] example1", Seeded(phone, 14, Bridge + "activate search_popup_ctr\nwait 4.2"));
+		Assert.Contains("Mineral=15000", File.ReadAllText(phone.Prefs));
 	}
 
 	[Fact]

@@ -106,17 +106,17 @@ public class SkillTests
 			"press TouchManager OnTankDeckSelect", "touch 900 400", "press TouchManager OnghostDeckSelect", "touch 1150 250",
 			"press TouchManager OnStartBattle", "wait 3.5", "tap OGhost(Clone)", "screen", Nuclear, "show msg_obj(Clone)",
 			"tap DMarine(Clone)", "show Nuclear(Clone)", "state", "wait 3.5", "show DMarine(Clone)", "tap OGhost(Clone)", "screen",
-			"wait 4.5", "screen", Nuclear, "tap OGhost(Clone)", "wait 3", "show OGhost(Clone)", "state");
+			"wait 0.8", "screen", "wait 0.2", "screen", Nuclear, "tap OGhost(Clone)", "wait 3", "show OGhost(Clone)", "state");
 		string[] part = output.Split("> state");
 		Assert.Contains("button (x:520, y:760, width:300, height:300) NuclearButton", part[0]);
 		Assert.Contains("text \"Touch the terrain for using nuclear!\"", part[0]);
 		Assert.Matches(@"Nuclear\(Clone\) \(active\) at \(\S+, 49\.9", part[0]);
 		Assert.Contains("nuclear 1", part[1]);
-		// All three marines stood within 9 of the blast; the ghost cools down for 4.5 s, then drops
-		// the second bomb on itself.
+		// All three marines stood within 9 of the blast; the ghost cools down for 4.5 s (cool-down
+		// buttons 4.4 s after the bomb, gone at 4.6 s), then drops the second bomb on itself.
 		Assert.Contains("no object DMarine(Clone)", part[1]);
-		string[] cool = part[1].Split("> wait 4.5");
-		Assert.Contains("CoolTimeButton", cool[0]);
+		string[] cool = part[1].Split("> wait 0.2");
+		Assert.Contains("CoolTimeButton", cool[0].Substring(cool[0].LastIndexOf("screen:")));
 		Assert.Contains("NuclearButton", cool[1]);
 		Assert.Contains("OGhost(Clone) (inactive)", cool[1]);
 		Assert.Contains("nuclear 0", part[2]);

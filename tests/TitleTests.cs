@@ -17,12 +17,14 @@ public class TitleTests
 	public void SignInLoadsMenuAndFailsOffline()
 	{
 		using Phone phone = new Phone();
-		string output = phone.Run("offline on\ntap start\nscreen\nwait 1\nscreen\noffline off\ntap start\nwait 1\nstate", "TitleScene");
+		string output = phone.Run("offline on\ntap start\nscreen\nwait 1\nscreen\noffline off\ntap start\nwait 0.466\nscreen\nwait 0.5\nstate", "TitleScene");
 		string[] parts = output.Split("> offline off");
 		Assert.Contains("\"Loading user info...\"", parts[0]);
 		Assert.Contains("\"Failed loading...\"", parts[0]);
 		Assert.DoesNotContain("[scene] MenuScene", parts[0]);
 		Assert.Contains("[scene] MenuScene", parts[1]);
+		// Signed in: the label shows for one frame before the base loads.
+		Assert.Contains("\"Loading game data...\"", parts[1].Substring(0, parts[1].IndexOf("[scene] MenuScene")));
 		Assert.Contains("scene MenuScene", parts[1]);
 	}
 

@@ -120,7 +120,9 @@ public static partial class Scenes
 		if (sprite != null) s.Append(" sprite " + sprite.spriteName);
 		Renderer r = go.GetComponent<Renderer>();
 		if (r != null) s.Append(" colour " + r.material.color + (r.enabled ? "" : " hidden"));
-		s.Append(" at " + go.transform.position + "\n");
+		s.Append(" at " + go.transform.position);
+		Camera cam = go.GetComponent<Camera>();
+		s.Append((cam != null ? " field of view " + cam.fieldOfView : "") + "\n");
 		foreach (Transform child in go.transform) Show(child.gameObject, s, indent + "  ");
 	}
 }
