@@ -47,12 +47,17 @@ public static class Player
 			case "drag": Drag(new Vector2(F(a[1]), F(a[2])), a.Length > 3 ? ScreenPoint(a[3]) : new Vector2(Screen.width / 2f, Screen.height / 2f)); break;
 			case "pinch": Pinch(F(a[1])); break;
 			case "press":
-				if (!Scenes.Named(a[1]).activeInHierarchy) output.WriteLine("[player] " + a[1] + " is not shown");
-				Scenes.Named(a[1]).SendMessage(a[2], a.Length > 3 ? string.Join(" ", a, 3, a.Length - 3) : null);
+				GameObject pressed = Scenes.Named(a[1]);
+				// A popup's buttons are in its part `normal`; the base's unit icons that open the info popup (OnNormalPopup) are not.
+				Transform normal = pressed.transform.FindChild("normal");
+				if (!pressed.activeInHierarchy || normal != null && !normal.gameObject.activeSelf && a[2] != "OnNormalPopup") { output.WriteLine("[player] " + a[1] + " is not shown"); break; }
+				if (PhoneOnly(a[2])) break;
+				pressed.SendMessage(a[2], a.Length > 3 ? string.Join(" ", a, 3, a.Length - 3) : null);
 				Frames(1);
 				break;
 			case "activate": Scenes.Named(a[1]).SetActive(true); Frames(1); break;
 			case "answer":
+				if (PhoneOnly(a[1])) break;
 				AndroidJavaObject.UnitySendMessage("AndroidManager", a[1], a.Length > 2 ? string.Join(" ", a, 2, a.Length - 2) : "");
 				Frames(1);
 				break;
@@ -73,6 +78,14 @@ public static class Player
 			case "quit": Host.Quit = true; break;
 			default: output.WriteLine("[player] unknown command " + a[0]); break;
 		}
+	}
+
+	// Only billing and the network answer these; a user cannot.
+	static bool PhoneOnly(string method)
+	{
+		if (Array.IndexOf(new[] { "PurchaseOk", "PurchaseCancel", "PurchaseResult", "checkNetworkResult" }, method) < 0) return false;
+		output.WriteLine("[player] only the phone answers " + method);
+		return true;
 	}
 
 	static Vector2 ScreenPoint(string name)

@@ -35,7 +35,8 @@ public class StoreTests
 	public void PurchasesAskBillingWhichAnswersUnpaid()
 	{
 		using Phone phone = new Phone();
-		string output = phone.Run(ToStore + "press CtrStore Product01\npress CtrStore Product02\npress CtrStore Product04\npress CtrStore Product05\npress CtrStore Product06\npress CtrStore Product07\npress CtrStore Product08\nwait 0.1\nstate", "TitleScene");
+		string output = phone.Run(ToStore + "press CtrStore Product01\npress CtrStore Product02\npress CtrStore Product04\npress CtrStore Product05\npress CtrStore Product06\npress CtrStore Product07\npress CtrStore Product08\nwait 0.1\n"
+			+ "answer PurchaseOk product01\npress AndroidManager PurchaseOk product08\nanswer checkNetworkResult false\nwait 0.1\nstate", "TitleScene");
 		foreach (string item in new[] { "product01", "product02", "product04", "product05", "product06", "product07", "product08" })
 		{
 			Assert.Contains("[phone] BuyItem " + item, output);
@@ -43,6 +44,9 @@ public class StoreTests
 		}
 		Assert.Contains("mineral 15000, gas 8000, thunder 1500, elf 2", output);
 		Assert.Contains("spells: storm 0, space warps 0, nuclear 0", output);
+		// Only billing answers a purchase, and only the network answers its check.
+		Assert.Equal(2, Count(output, "[player] only the phone answers PurchaseOk"));
+		Assert.Contains("[player] only the phone answers checkNetworkResult", output);
 		Assert.Equal(false, phone.Value("GameVar", "ads_hide"));
 		Assert.DoesNotContain("[error]", output);
 	}
