@@ -61,7 +61,7 @@ public static class Player
 				AndroidJavaObject.UnitySendMessage("AndroidManager", a[1], a.Length > 2 ? string.Join(" ", a, 2, a.Length - 2) : "");
 				Frames(1);
 				break;
-			case "key": Input.PressKey(a[1]); Frames(1); break;
+			case "key": Key(a[1], a.Length > 2 ? F(a[2]) : 0); break;
 			case "offline": Host.Offline = a[1] == "on"; break;
 			case "ads": Host.SkipAds = a[1] == "skip"; break;
 			case "pause":
@@ -115,6 +115,17 @@ public static class Player
 		}
 		Input.AddTouch(0, p, new Vector2(0, 0), TouchPhase.Ended);
 		Frames(1);
+	}
+
+	// A key pressed for one frame, or held down for SECONDS.
+	static void Key(string name, float seconds)
+	{
+		int frames = Math.Max(1, (int)Math.Round(seconds / Host.FrameTime));
+		for (int i = 0; i < frames && !Host.Quit; i++)
+		{
+			Input.PressKey(name);
+			Frames(1);
+		}
 	}
 
 	// A one-finger drag over ten frames.

@@ -4,7 +4,7 @@ using System.Collections;
 public class BridgeGameManager : MonoBehaviour {
 
 	void Update () {
-		if (Input.GetKey (KeyCode.Escape)) {//저장
+		if (Input.GetKeyDown (KeyCode.Escape)) {//저장
 			StartCoroutine (SaveRoutin());
 
 		}

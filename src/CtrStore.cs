@@ -13,7 +13,7 @@ public class CtrStore : MonoBehaviour
 	void Update () 
 	{
 		// 하드웨어 메뉴 버튼키 입력 처리
-		if( Input.GetKey(KeyCode.Escape)  ){
+		if( Input.GetKeyDown(KeyCode.Escape)  ){
 			StartCoroutine(SaveRoutin());
 		}
 	}

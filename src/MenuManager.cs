@@ -209,7 +209,7 @@ public class MenuManager : MonoBehaviour
         });
 
         // Each milestone flag is set before the report is made, so the reward is attempted only
-        // once. If ReportProgress fails, the flag stays true and the reward is never paid. The
+        // once. If ReportProgress fails, the flag is cleared so the next start tries again. The
         // resources are added inside the callback, which may run after this method returns.
         if (sujs >= 10 && GameVar.killsu_10 == false)
         {
@@ -223,6 +223,8 @@ public class MenuManager : MonoBehaviour
                     GameVar.Mineral += 1000;
                     GameVar.Gas += 500;
                     GameVar.Thunder += 50;
+                } else {
+                    GameVar.killsu_10 = false;
                 }
             });
         }
@@ -239,6 +241,8 @@ public class MenuManager : MonoBehaviour
                     GameVar.Mineral += 1000;
                     GameVar.Gas += 500;
                     GameVar.Thunder += 50;
+                } else {
+                    GameVar.killsu_50 = false;
                 }
             });
         }
@@ -255,6 +259,8 @@ public class MenuManager : MonoBehaviour
                     GameVar.Mineral += 1000;
                     GameVar.Gas += 500;
                     GameVar.Thunder += 100;
+                } else {
+                    GameVar.killsu_100 = false;
                 }
             });
         }
@@ -271,6 +277,8 @@ public class MenuManager : MonoBehaviour
                     GameVar.Mineral += 1000;
                     GameVar.Gas += 500;
                     GameVar.Thunder += 100;
+                } else {
+                    GameVar.killsu_200 = false;
                 }
             });
         }
@@ -287,6 +295,8 @@ public class MenuManager : MonoBehaviour
                     GameVar.Mineral += 1000;
                     GameVar.Gas += 500;
                     GameVar.Thunder += 200;
+                } else {
+                    GameVar.killsu_500 = false;
                 }
             });
         }
@@ -306,6 +316,8 @@ public class MenuManager : MonoBehaviour
                     GameVar.Mineral += 2000;
                     GameVar.Gas += 1000;
                     GameVar.Thunder += 200;
+                } else {
+                    GameVar.killsu_1000 = false;
                 }
             });
         }
@@ -322,6 +334,8 @@ public class MenuManager : MonoBehaviour
                     GameVar.Mineral += 2000;
                     GameVar.Gas += 1000;
                     GameVar.Thunder += 500;
+                } else {
+                    GameVar.killsu_2000 = false;
                 }
             });
         }
@@ -338,6 +352,8 @@ public class MenuManager : MonoBehaviour
                     GameVar.Mineral += 10000;
                     GameVar.Gas += 2000;
                     GameVar.Thunder += 500;
+                } else {
+                    GameVar.killsu_5000 = false;
                 }
             });
         }
@@ -354,6 +370,8 @@ public class MenuManager : MonoBehaviour
                     GameVar.Mineral += 1000;
                     GameVar.Gas += 500;
                     GameVar.Thunder += 50;
+                } else {
+                    GameVar.victorysu_5 = false;
                 }
             });
         }
@@ -370,6 +388,8 @@ public class MenuManager : MonoBehaviour
                     GameVar.Mineral += 1000;
                     GameVar.Gas += 500;
                     GameVar.Thunder += 50;
+                } else {
+                    GameVar.victorysu_10 = false;
                 }
             });
         }
@@ -386,6 +406,8 @@ public class MenuManager : MonoBehaviour
                     GameVar.Mineral += 1000;
                     GameVar.Gas += 500;
                     GameVar.Thunder += 100;
+                } else {
+                    GameVar.victorysu_50 = false;
                 }
             });
         }
@@ -402,6 +424,8 @@ public class MenuManager : MonoBehaviour
                     GameVar.Mineral += 3000;
                     GameVar.Gas += 1000;
                     GameVar.Thunder += 100;
+                } else {
+                    GameVar.victorysu_100 = false;
                 }
             });
         }
@@ -418,6 +442,8 @@ public class MenuManager : MonoBehaviour
                     GameVar.Mineral += 3000;
                     GameVar.Gas += 1000;
                     GameVar.Thunder += 100;
+                } else {
+                    GameVar.victorysu_200 = false;
                 }
             });
         }
@@ -434,6 +460,8 @@ public class MenuManager : MonoBehaviour
                     GameVar.Mineral += 3000;
                     GameVar.Gas += 1000;
                     GameVar.Thunder += 200;
+                } else {
+                    GameVar.victorysu_500 = false;
                 }
             });
         }
@@ -450,6 +478,8 @@ public class MenuManager : MonoBehaviour
                     GameVar.Mineral += 3000;
                     GameVar.Gas += 1000;
                     GameVar.Thunder += 200;
+                } else {
+                    GameVar.victorysu_1000 = false;
                 }
             });
         }
@@ -468,6 +498,8 @@ public class MenuManager : MonoBehaviour
                     GameVar.Mineral += 10000;
                     GameVar.Gas += 10000;
                     GameVar.Thunder += 1000;
+                } else {
+                    GameVar.victorysu_2000 = false;
                 }
             });
         }
@@ -484,6 +516,8 @@ public class MenuManager : MonoBehaviour
                     GameVar.Mineral += 10000;
                     GameVar.Gas += 10000;
                     GameVar.Thunder += 2000;
+                } else {
+                    GameVar.victorysu_5000 = false;
                 }
             });
         }
@@ -980,9 +1014,8 @@ public class MenuManager : MonoBehaviour
                 }
             }
         }
-        // GetKey fires on every frame while Escape is held, so GameOver can start several times
-        // and spawn several exit popups.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown fires once a press, however long Escape is held, so one exit popup opens.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             StartCoroutine("GameOver");
         }
@@ -1286,9 +1319,9 @@ public class MenuManager : MonoBehaviour
             // else branch starts a new day with 15 views and shows an ad at once.
             if (DateTime.UtcNow.ToString("dd MMMM, yyyy") == PlayerPrefs.GetString("EventDay", "0"))
             {
-                // "ads_availabe" counts the rewarded views left today. It starts at 15 and is
-                // decremented before the ad plays, so it reaches 0 after 15 shows, and further
-                // presses only show the "end" toast.
+                // "ads_availabe" counts the rewarded views left today. The day's first show leaves
+                // 14, and each later one is decremented before the ad plays, so it reaches 0 after
+                // 15 shows in all, and further presses only show the "end" toast.
                 if (PlayerPrefs.GetInt("ads_availabe", 15) > 0)
                 {
                     int num;
@@ -1334,11 +1367,10 @@ public class MenuManager : MonoBehaviour
                     }
                 }
             }else {
-                // This starts a new day. The date is stored and the count is reset to 15, and this
-                // first ad of the day does not decrement it, so a day can give up to 16 shows in
-                // all: this one plus 15 counted ones.
+                // This starts a new day. The date is stored and this first ad of the day takes one
+                // of its 15 views, so 14 are left.
                 PlayerPrefs.SetString("EventDay", DateTime.UtcNow.ToString("dd MMMM, yyyy"));
-                PlayerPrefs.SetInt("ads_availabe", 15);
+                PlayerPrefs.SetInt("ads_availabe", 14);
                 var options = new ShowOptions { pause = true, resultCallback = result =>
                 {
                     if (result.ToString() == "Finished")

@@ -79,8 +79,8 @@ public class PlanetTouchDrag : MonoBehaviour {
 		
 		
 		
-		// GetKey is true every frame the key is held, so a save coroutine starts each such frame.
-		if(Input.GetKey(KeyCode.Escape))
+		// GetKeyDown is true only in the frame the key goes down, so one save starts a press.
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			StartCoroutine("SaveRout");
 		}

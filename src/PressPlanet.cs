@@ -118,12 +118,11 @@ public class PressPlanet : MonoBehaviour {
 
 	void Update()
 	{
-		// Acts on touch release. The ray uses Input.mousePosition rather than touch.position,
-		// which on mobile follows the primary touch, so extra fingers aim at the same point.
+		// Acts on touch release. The ray is cast from the lifted finger's own position.
 		for (int index = 0; index < Input.touchCount; index++) {
 			Touch touch = Input.GetTouch(index);
 			if (touch.phase == TouchPhase.Ended) {
-				Ray ray = MainCamera.ScreenPointToRay (Input.mousePosition);
+				Ray ray = MainCamera.ScreenPointToRay (touch.position);
 				RaycastHit hit;
 				
 				// A ray of 100 units means planets farther than that from the camera cannot be
@@ -444,9 +443,8 @@ public class PressPlanet : MonoBehaviour {
 				}
 			}
 		}	
-		// GetKey stays true while the key is held. OnBackMenu can run on several frames,
-		// destroying the banner and starting saves repeatedly.
-		if (Input.GetKey(KeyCode.Escape)){
+		// GetKeyDown is true only in the frame the key goes down, so a held key goes back once.
+		if (Input.GetKeyDown(KeyCode.Escape)){
 			OnBackMenu();
 		}
 	}

@@ -101,7 +101,8 @@ public class BaseTests
 	public void BackKeySavesAndOpensExitPopup()
 	{
 		using Phone phone = new Phone();
-		string output = Base(phone, "answer showMenuDialogResult 0\ntap Mineral\nstate\nkey escape\nwait 0.1\nshow exit_popup_ctr(Clone)\npress info_popup OnNormalPopup marin\nshow info_popup\npress exit_popup_ctr(Clone) OnCloseButton\nshow exit_popup_ctr(Clone)\nwait 0.5\nshow exit_popup_ctr(Clone)\npress info_popup OnNormalPopup marin\nshow info_popup");
+		// The key held for half a second opens one popup.
+		string output = Base(phone, "answer showMenuDialogResult 0\ntap Mineral\nstate\nkey escape 0.5\nwait 0.1\nshow exit_popup_ctr(Clone)\npress info_popup OnNormalPopup marin\nshow info_popup\npress exit_popup_ctr(Clone) OnCloseButton\nshow exit_popup_ctr(Clone)\nwait 0.5\nshow exit_popup_ctr(Clone)\npress info_popup OnNormalPopup marin\nshow info_popup");
 		Assert.Contains("exit_popup_ctr(Clone) (active)", output);
 		Assert.Contains("info_popup (active) at (0.00, 2.23, -5.00)\n  normal (inactive)", output);
 		Assert.Contains("exit_popup_ctr(Clone) (inactive)", output);

@@ -142,15 +142,15 @@ public class StoreTests
 	[Fact]
 	public void RewardAdsEndForTheDay()
 	{
-		// The day's first view sets the count to 15 without using one; a skipped view uses one.
+		// A day gives 15 views: its first view uses one, and so does a skipped view.
 		using Phone phone = new Phone();
 		string end = "[phone] showToast Today Reward is end. try tomorrow";
-		string output = phone.Run(ToBase + Reward + "ads skip\n" + Reward + "ads watch\n" + string.Concat(Enumerable.Repeat(Reward, 14)) + "wait 0.1\nstate\n" + Reward + Reward + "wait 0.5\n" + Reward + "state", "TitleScene");
-		Assert.Equal(15, Count(output, "[ads] video Finished"));
+		string output = phone.Run(ToBase + Reward + "ads skip\n" + Reward + "ads watch\n" + string.Concat(Enumerable.Repeat(Reward, 13)) + "wait 0.1\nstate\n" + Reward + Reward + "wait 0.5\n" + Reward + "state", "TitleScene");
+		Assert.Equal(14, Count(output, "[ads] video Finished"));
 		Assert.Equal(1, Count(output, "[ads] video Skipped"));
 		Assert.Equal(2, Count(output, end));
 		Assert.True(output.IndexOf(end) < output.IndexOf("> wait 0.5") && output.LastIndexOf(end) > output.IndexOf("> wait 0.5"));
-		Assert.Equal(2, Count(output, "mineral 19500, gas 10250, thunder 2250"));  // 15 views paid, none after
+		Assert.Equal(2, Count(output, "mineral 19200, gas 10100, thunder 2200"));  // 14 views paid, none after
 
 		// A new UTC day gives views again.
 		File.AppendAllText(phone.Prefs, "EventDay=" + DateTime.UtcNow.AddDays(-1).ToString("dd MMMM, yyyy") + "\n");
@@ -177,5 +177,18 @@ public class StoreTests
 		Assert.Contains("mineral 18000, gas 9500, thunder 1650", visits[1]);
 		Assert.Contains("[play games] leaderboard screen", visits[1]);
 		Assert.Contains("[play games] achievements screen", output.Substring(output.IndexOf("> press SearchManager OnMission")));
+
+		// A milestone reached while the report fails (offline) is paid on a later visit online.
+		File.WriteAllText(phone.Prefs, "Marine=5\nPopulation=5\nkillsu=8\n");
+		output = phone.Run(ToBase + "load SearchScene\ntap planet01\nwait 1.4\npress TouchManager OnMarinDeckSelect\n" +
+			"touch 1785 506\ntouch 1831 404\ntouch 1743 598\ntouch 1892 456\ntouch 1843 553\npress TouchManager OnStartBattle\nwait 27\n" +
+			"offline on\npress result_popup_ctr(Clone) OnOkButton\nwait 0.1\npress SearchManager OnBackMenu\nwait 2\nstate\n" +
+			"offline off\npress MenuManager OnStoreButton\nwait 0.1\npress CtrStore OnBackButton\nwait 0.1\nstate", "TitleScene");
+		visits = output.Split("> offline off");
+		Assert.Contains("achievement YOUR_ACHIEVEMENT_ID_KILLS_10 100% failed", visits[0]);
+		Assert.DoesNotContain("Mission Reward", visits[0]);
+		Assert.Contains("[phone] showToast Mission Reward : 1000M 500G 50 thunder", visits[1]);
+		int[] mineral = BaseTests.Amounts(output, "mineral");
+		Assert.Equal(mineral[0] + 1000, mineral[1]);
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for Google Play Games (GooglePlayGames, GooglePlayGames.BasicApi): a local player signs in
-// unless the phone is offline; scores, achievements and the screens are recorded and printed.
+// unless the phone is offline; scores, achievements and the screens are recorded and printed. An
+// achievement reaches the service only from a signed-in player while the phone is online.
 using System;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -46,8 +47,9 @@ namespace GooglePlayGames
 
 		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
-			Host.Event("[play games] achievement " + achievementID + " " + progress + "%");
-			callback(true);
+			bool sent = signedIn && !Host.Offline;
+			Host.Event("[play games] achievement " + achievementID + " " + progress + "%" + (sent ? "" : " failed"));
+			callback(sent);
 		}
 
 		public void ShowAchievementsUI() { Host.Event("[play games] achievements screen"); }

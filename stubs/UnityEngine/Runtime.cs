@@ -31,14 +31,15 @@ namespace UnityEngine
 	public static class Input
 	{
 		static readonly List<Touch> touches = new List<Touch>();
-		static readonly HashSet<string> keys = new HashSet<string>();
+		// The keys held in this frame and in the frame before: a key goes down in the first frame it is held.
+		static HashSet<string> keys = new HashSet<string>(), heldBefore = new HashSet<string>();
 		static Vector3 mouse;
 
 		public static int touchCount { get { return touches.Count; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
 		public static Vector3 mousePosition { get { return mouse; } }
-		public static bool GetKey(KeyCode key) { return keys.Contains(key.ToString().ToLowerInvariant()); }
-		public static bool GetKeyDown(string name) { return keys.Contains(name); }
+		public static bool GetKeyDown(KeyCode key) { return GetKeyDown(key.ToString().ToLowerInvariant()); }
+		public static bool GetKeyDown(string name) { return keys.Contains(name) && !heldBefore.Contains(name); }
 
 		/// <summary>Host: a touch of this frame (finger 0 also moves the mouse position, as on a phone).</summary>
 		public static void AddTouch(int finger, Vector2 position, Vector2 delta, TouchPhase phase)
@@ -46,8 +47,9 @@ namespace UnityEngine
 			touches.Add(new Touch { fingerId = finger, position = position, deltaPosition = delta, phase = phase });
 			if (finger == 0) mouse = position;
 		}
+		/// <summary>Host: a key held down in this frame.</summary>
 		public static void PressKey(string name) { keys.Add(name); }
-		internal static void EndFrame() { touches.Clear(); keys.Clear(); }
+		internal static void EndFrame() { touches.Clear(); heldBefore = keys; keys = new HashSet<string>(); }
 		internal static IEnumerable<Touch> Touches { get { return touches; } }
 	}
 
