@@ -76,9 +76,9 @@ public class DElf : MonoBehaviour {
 	void ShootBall()
 	{
 		shot = Instantiate(bullet, spPoint.transform.position, spPoint.transform.rotation) as GameObject;
-		// The x force scales with the target's world x, so a target near x = 0 gets almost no
-		// sideways push; y is always 1500 and z is random.
-		Vector3 launchVelocity = new Vector3(DetectedObject.transform.position.x*Random.Range(15.0f, 30.0f) , 1500, Random.Range(-1300.0f, 300.0f));  
+		// The x force scales with the distance from the launch point to the target; y is always
+		// 1500 and z is random.
+		Vector3 launchVelocity = new Vector3((DetectedObject.transform.position.x - spPoint.transform.position.x)*Random.Range(15.0f, 30.0f) , 1500, Random.Range(-1300.0f, 300.0f));  
 		shot.rigidbody.AddForce(launchVelocity);
 	}
 }

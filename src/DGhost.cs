@@ -394,16 +394,17 @@ public class DGhost : MonoBehaviour {
 			{
 				if(col.tag.Substring(0, 1) == "o") 
 				{
-					// This reuses pos, the screen-space health bar position. When no attacker is
-					// within 150 units, the strike lands at that leftover screen point.
-					pos.x = col.gameObject.transform.position.x;
-					pos.y = 50;
-					pos.z = col.gameObject.transform.position.z;
+					// The strike falls from 50 above the first attacker within 150 units; with
+					// none in reach, nothing is launched.
+					Vector3 strike;
+					strike.x = col.gameObject.transform.position.x;
+					strike.y = 50;
+					strike.z = col.gameObject.transform.position.z;
+					Instantiate(Nuclear, strike, Nuclear.transform.rotation);
+					audio.PlayOneShot(audioClipWarningNuclear);
 					break;
 				}
 			}
-			Instantiate(Nuclear, pos, Nuclear.transform.rotation);
-			audio.PlayOneShot(audioClipWarningNuclear);
 		}
 	}	
 	

@@ -406,9 +406,10 @@ public class DGoliat : MonoBehaviour {
 		
 			audio.PlayOneShot(audioClipLockDown);
 			
-			// Lockdown lasts GameVar.GhostLockDownTime seconds; a second lock bullet starts
-			// another coroutine, and the earlier one still ends the lockdown on its own schedule.
-			StartCoroutine(LockDownDelay());			
+			// Lockdown lasts GameVar.GhostLockDownTime seconds; a second lock bullet restarts
+			// the timer, so the lockdown ends that long after the latest bullet.
+			StopCoroutine("LockDownDelay");
+			StartCoroutine("LockDownDelay");			
         }	
     }
 	

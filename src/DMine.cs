@@ -35,6 +35,9 @@ public class DMine : MonoBehaviour {
 					}
 				}
 				renderer.enabled=false;
+				// Disarmed for good: the script stops, so Update does not arm it again.
+				on=false;
+				enabled=false;
 				Destroy(gameObject, 1.0f);
 			}
 		}
@@ -56,6 +59,8 @@ public class DMine : MonoBehaviour {
 					}
 				}
 				renderer.enabled=false;
+				on=false;
+				enabled=false;
 				// Destroy is delayed one second so the explosion clip can finish before the object
 				// goes away.
 				Destroy(gameObject, 1.0f);

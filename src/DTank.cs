@@ -334,14 +334,14 @@ public class DTank : MonoBehaviour {
 			Speed = 0;
 			SHOOT = false;
 			audio.PlayOneShot(audioClipLockDown);
-			StartCoroutine(this.LockDownDelay());
+			this.StopCoroutine("LockDownDelay");
+			StartCoroutine("LockDownDelay");
 		}		
 	}	
 	
 	
 	private IEnumerator LockDownDelay() {
-		// Each lock-down hit starts its own timer, so overlapping hits can release the tank when
-		// the first timer ends.
+		// A new lock-down hit restarts this timer, so the tank is released that long after the latest hit.
 		yield return new WaitForSeconds(GameVar.GhostLockDownTime);	
 		SHOOT = true;
 		LockDownCircle.SetActive(false);

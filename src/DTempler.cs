@@ -90,7 +90,7 @@ public class DTempler : MonoBehaviour {
 			}
 		else
 		{
-		if((!animation.IsPlaying("Idle1")) &&(!animation.IsPlaying("Magic Attack")))
+		if((!animation.IsPlaying("Idle1")) &&(!animation.IsPlaying("Magic Attack2")))
 			{
 			transform.gameObject.animation.Play("Idle1");
 			}
@@ -362,18 +362,17 @@ public class DTempler : MonoBehaviour {
 			yield return new WaitForSeconds(Random.Range(6.5f, 8.5f));
 			if(GameVar.BATTE_START) {
 				
-				if((!animation.IsPlaying("Idle1"))&&(!animation.IsPlaying("Magic Attack"))) {
+				if((!animation.IsPlaying("Idle1"))&&(!animation.IsPlaying("Walk"))&&(!animation.IsPlaying("Magic Attack2"))) {
 					transform.gameObject.animation.Play("Idle1");
 				}
 
 				Collider[] colliders = Physics.OverlapSphere(transform.position, 150);
 				foreach(Collider hit in colliders){
-					// Because && binds tighter than ||, the length check guards only the first
-					// comparison.
-					if(hit.transform.tag.Length >= 5 && hit.tag.Substring(0, 5) == "omari" || 
+					// The length check guards every prefix comparison.
+					if(hit.transform.tag.Length >= 5 && (hit.tag.Substring(0, 5) == "omari" || 
 					   hit.tag.Substring(0, 5) == "oghos" || 
 					   hit.tag.Substring(0, 5) == "oninj" || 
-					   hit.tag.Substring(0, 5) == "otemp") {
+					   hit.tag.Substring(0, 5) == "otemp")) {
 						TargettingUnit = hit.gameObject;
 						
 						// This reuses pos, which Update overwrites each frame with the screen
@@ -385,10 +384,10 @@ public class DTempler : MonoBehaviour {
 						audio.PlayOneShot(audioClipCyonicStorm);
 						Collider[] cols = Physics.OverlapSphere(pos, 8);
 						foreach(Collider col in cols){			
-							if(col.transform.tag.Length >=5 && col.tag.Substring(0, 5) == "omari" || 
+							if(col.transform.tag.Length >=5 && (col.tag.Substring(0, 5) == "omari" || 
 								col.tag.Substring(0, 5) == "oghos" || 
 								col.tag.Substring(0, 5) == "oninj" || 
-								col.tag.Substring(0, 5) == "otemp") {
+								col.tag.Substring(0, 5) == "otemp")) {
 								col.gameObject.SendMessage("CyonicStormDamegeTarget", 0.01f);
 							}
 						}

@@ -61,10 +61,9 @@ public class OElf : MonoBehaviour {
 	void ShootBall(){
 		shot = Instantiate(bullet, spPoint.transform.position, spPoint.transform.rotation) as GameObject;
 		Vector3 force;
-		// The force is derived from the target's world x scaled by -40 to -60, plus a fixed upward
-		// push and a random z. It does not use the direction to the target, so the hit point
-		// depends on where the target sits in world space.
-		force.x = DetectedObject.transform.position.x  * Random.Range(-40f, -60f);
+		// The x force is the distance from the launch point to the target scaled by 40 to 60, plus
+		// a fixed upward push and a random z, so the bomb flies toward the target wherever it is.
+		force.x = (DetectedObject.transform.position.x - spPoint.transform.position.x) * Random.Range(40f, 60f);
 		force.y = 1500;
 		force.z = Random.Range(-300f , 1000f);
 		shot.rigidbody.AddForce(force);

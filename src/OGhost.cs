@@ -260,12 +260,9 @@ public class OGhost : MonoBehaviour
 
         }
     }
-    /// <summary>
-    /// This handler does not set DAMAGE, so a nuclear hit on its own does not make the health bar
-    /// appear.
-    /// </summary>
     public void NuclearDamegeTarget()
     {
+        DAMAGE = true;
         HP -= GameVar.OffenceUnitDamagedByDefenceNuclear;
         if (HP <= 0)
         {
@@ -338,8 +335,11 @@ public class OGhost : MonoBehaviour
             GameVar.AvalablePopul -= 2;
             if (GameVar.AvalablePopul <= 0)
             { //패배
-                // Mine deaths always show result 2, whatever the planet.
-                GameObject.Find("DialogObj").GetComponent<Dialog>().Victory(2);
+                if(GameVar.EnterPlanet == 15 || GameVar.EnterPlanet == 16 || GameVar.EnterPlanet == 17 || GameVar.EnterPlanet == 18){
+                    GameObject.Find("DialogObj").GetComponent<Dialog>().Victory(7);
+                }else{
+                    GameObject.Find("DialogObj").GetComponent<Dialog>().Victory(2);
+                }
             }
             effectGonePref = (GameObject)Instantiate(effectGone, transform.position, Quaternion.identity);
             Destroy(effectGonePref, 0.9f);
@@ -399,7 +399,8 @@ public class OGhost : MonoBehaviour
     public void ShowSelectMark()
     {
         SelectMark.SetActive (true);
-        StartCoroutine (SelectMarkDelay());
+        StopCoroutine ("SelectMarkDelay");
+        StartCoroutine ("SelectMarkDelay");
     }
 
     IEnumerator SelectMarkDelay(){

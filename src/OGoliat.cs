@@ -204,7 +204,6 @@ public class OGoliat : MonoBehaviour
 			if(GameVar.AvalablePopul <= 0)
 			{
 				// Planets 15 to 18 use Victory(7); every other planet uses Victory(2).
-				// MineDamegeTarget always uses Victory(2).
 				if(GameVar.EnterPlanet == 15 || GameVar.EnterPlanet == 16 || GameVar.EnterPlanet == 17 || GameVar.EnterPlanet == 18)
 				{
 					GameObject.Find("DialogObj").GetComponent<Dialog>().Victory(7);
@@ -304,6 +303,7 @@ public class OGoliat : MonoBehaviour
 
 	public void NuclearDamegeTarget()
 	{
+		DAMAGE = true;
 		HP -= GameVar.OffenceUnitDamagedByDefenceNuclear;
 		if(HP <= 0)
 		{
@@ -370,7 +370,14 @@ public class OGoliat : MonoBehaviour
 			GameVar.AvalablePopul -= 2;
 			if(GameVar.AvalablePopul <= 0)
 			{
-				GameObject.Find("DialogObj").GetComponent<Dialog>().Victory(2);
+				if(GameVar.EnterPlanet == 15 || GameVar.EnterPlanet == 16 || GameVar.EnterPlanet == 17 || GameVar.EnterPlanet == 18)
+				{
+					GameObject.Find("DialogObj").GetComponent<Dialog>().Victory(7);
+				}
+				else
+				{
+					GameObject.Find("DialogObj").GetComponent<Dialog>().Victory(2);
+				}
 			}
 
 			//effect
@@ -485,9 +492,10 @@ public class OGoliat : MonoBehaviour
 				SHOOT = false;
 				audio.PlayOneShot(audioClipLockDown);
 
-				// Each lockdown hit starts its own timer, so overlapping hits each clear the lock
-				// when their own timer ends. The first timer to finish unlocks the unit.
-				StartCoroutine(LockDownDelay());
+				// A new lockdown hit restarts the timer, so the lock lasts its full time from the
+				// latest hit.
+				StopCoroutine("LockDownDelay");
+				StartCoroutine("LockDownDelay");
 			}
 		}
 	}

@@ -285,7 +285,7 @@ public class OMarine : MonoBehaviour
 
     public void NuclearDamegeTarget()
     {
-        // This handler does not set DAMAGE, so a unit hit only by a nuclear blast shows no HP bar.
+        DAMAGE = true;
         HP -= GameVar.OffenceUnitDamagedByDefenceNuclear;
         if (HP <= 0)
         {
@@ -367,8 +367,15 @@ public class OMarine : MonoBehaviour
             GameVar.AvalablePopul--;
             if (GameVar.AvalablePopul <= 0)
             {
-                // A mine kill always opens result 2, whatever the planet.
-                GameObject.Find("DialogObj").GetComponent<Dialog>().Victory(2);
+                // As every other kill: planets 15 to 18 open result 7, every other planet result 2.
+                if (GameVar.EnterPlanet == 15 || GameVar.EnterPlanet == 16 || GameVar.EnterPlanet == 17 || GameVar.EnterPlanet == 18)
+                {
+                    GameObject.Find("DialogObj").GetComponent<Dialog>().Victory(7);
+                }
+                else
+                {
+                    GameObject.Find("DialogObj").GetComponent<Dialog>().Victory(2);
+                }
             }
             effectGonePref = (GameObject)Instantiate(effectGone, transform.position, Quaternion.identity);
             Destroy(effectGonePref, 0.9f);
@@ -428,13 +435,13 @@ public class OMarine : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call starts its own coroutine, so an earlier call can hide the mark before two seconds
-    /// have passed since the latest call.
+    /// Each call restarts the timer, so the mark shows for two seconds from the latest call.
     /// </summary>
     public void ShowSelectMark()
     {
         SelectMark.SetActive(true);
-        StartCoroutine(SelectMarkDelay());
+        StopCoroutine("SelectMarkDelay");
+        StartCoroutine("SelectMarkDelay");
     }
 
     IEnumerator SelectMarkDelay()

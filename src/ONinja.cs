@@ -158,8 +158,7 @@ public class ONinja : MonoBehaviour
 			GameVar.AvalablePopul -= 2;
 			if(GameVar.AvalablePopul <= 0)
 			{
-				// Planets 15 to 18 get dialog 7, all others dialog 2. MineDamegeTarget always uses
-				// 2.
+				// Planets 15 to 18 get dialog 7, all others dialog 2.
 				if(GameVar.EnterPlanet == 15 || GameVar.EnterPlanet == 16 || GameVar.EnterPlanet == 17 || GameVar.EnterPlanet ==18)
 				{
 					GameObject.Find("DialogObj").GetComponent<Dialog>().Victory(7);
@@ -243,9 +242,7 @@ public class ONinja : MonoBehaviour
 	
 	public void NuclearDamegeTarget()
 	{
-
-		// Unlike the other damage handlers this one does not set DAMAGE, so the health bar stays
-		// hidden if this is the only hit taken.
+		DAMAGE = true;
 		HP -= GameVar.OffenceUnitDamagedByDefenceNuclear;
 		
 		if(HP<=0)
@@ -334,7 +331,14 @@ public class ONinja : MonoBehaviour
 			GameVar.AvalablePopul -= 2;
 			if(GameVar.AvalablePopul <= 0)
 			{
-				GameObject.Find("DialogObj").GetComponent<Dialog>().Victory(2);
+				if(GameVar.EnterPlanet == 15 || GameVar.EnterPlanet == 16 || GameVar.EnterPlanet == 17 || GameVar.EnterPlanet ==18)
+				{
+					GameObject.Find("DialogObj").GetComponent<Dialog>().Victory(7);
+				}
+				else
+				{
+					GameObject.Find("DialogObj").GetComponent<Dialog>().Victory(2);
+				}
 			}
 			
 			effectGonePref = (GameObject)Instantiate(effectGone, transform.position, Quaternion.identity);

@@ -262,8 +262,7 @@ public class OTank : MonoBehaviour {
 	}
 	
 	public void NuclearDamegeTarget() {
-		// Unlike the other damage methods this one does not set DAMAGE, so a nuclear hit alone
-		// does not make the health bar appear.
+		DAMAGE = true;
 		HP -= GameVar.OffenceUnitDamagedByDefenceNuclear;
 	
 		if(HP <= 0) {											//GameObject is Destroy
@@ -314,10 +313,10 @@ public class OTank : MonoBehaviour {
 			GameVar.AvalablePopul -= 2;
 			if(GameVar.AvalablePopul <= 0)
 			{
-
-					// Mine kills always use victory dialog 2, whatever the planet.
+				if(GameVar.EnterPlanet == 15 || GameVar.EnterPlanet == 16 || GameVar.EnterPlanet == 17 || GameVar.EnterPlanet == 18)
+					GameObject.Find("DialogObj").GetComponent<Dialog>().Victory(7);
+				else
 					GameObject.Find("DialogObj").GetComponent<Dialog>().Victory(2);
-
 			}
 			
 			effectGonePref = (GameObject)Instantiate(effectGone, transform.position, Quaternion.identity);
@@ -408,7 +407,8 @@ public class OTank : MonoBehaviour {
 	public void ShowSelectMark()
 	{
 		SelectMark.SetActive(true);
-		StartCoroutine(SelectMarkDelay());
+		StopCoroutine("SelectMarkDelay");
+		StartCoroutine("SelectMarkDelay");
 		
 	}
 	
@@ -445,9 +445,9 @@ public class OTank : MonoBehaviour {
 			Speed = 0;
 			SHOOT = false;
 			audio.PlayOneShot(audioClipLockDown);
-			// Each new lock-down hit starts its own timer, so an earlier timer can end the lock
-			// before a later one runs out.
-			StartCoroutine(LockDownDelay());
+			// A new lock-down hit restarts the timer, so the lock lasts its full time from the latest hit.
+			StopCoroutine("LockDownDelay");
+			StartCoroutine("LockDownDelay");
 		}
 	}
 	

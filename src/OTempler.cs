@@ -97,7 +97,7 @@ public class OTempler : MonoBehaviour
                 }
                 Speed = 0;
             }
-            else if ((GetComponent("Animation") as Animation).IsPlaying("Idle1") == false && (GetComponent("Animation") as Animation).IsPlaying("Magic Attack") == false)
+            else if ((GetComponent("Animation") as Animation).IsPlaying("Idle1") == false && (GetComponent("Animation") as Animation).IsPlaying("Magic Attack2") == false)
             {
                 transform.gameObject.animation.Play("Idle1");
             }
@@ -256,12 +256,9 @@ public class OTempler : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// This entry point does not set DAMAGE, so a nuclear hit alone does not bring up the health
-    /// bar.
-    /// </summary>
     public void NuclearDamegeTarget()
     {
+        DAMAGE = true;
         HP -= GameVar.OffenceUnitDamagedByDefenceNuclear;
         if (HP <= 0)
         {
@@ -341,10 +338,16 @@ public class OTempler : MonoBehaviour
         if (HP <= 0)
         {
             GameVar.AvalablePopul -= 2;
-            // Victory here always uses dialog 2, with no planet 15–18 branch.
             if (GameVar.AvalablePopul <= 0)
             {
-                GameObject.Find("DialogObj").GetComponent<Dialog>().Victory(2);
+                if (GameVar.EnterPlanet == 15 || GameVar.EnterPlanet == 16 || GameVar.EnterPlanet == 17 || GameVar.EnterPlanet == 18)
+                {
+                    GameObject.Find("DialogObj").GetComponent<Dialog>().Victory(7);
+                }
+                else
+                {
+                    GameObject.Find("DialogObj").GetComponent<Dialog>().Victory(2);
+                }
             }
             effectGonePref = Instantiate(effectGone, transform.position, Quaternion.identity) as GameObject;
             Destroy(effectGonePref, 0.9f);
@@ -406,13 +409,14 @@ public class OTempler : MonoBehaviour
     public void ShowSelectMark()
     {
         SelectMark.SetActive(true);
-        StartCoroutine(SelectMarkDelay());
+        StopCoroutine("SelectMarkDelay");
+        StartCoroutine("SelectMarkDelay");
     }
 
 
     /// <summary>
-    /// Hides the selection mark after 2 seconds. Each ShowSelectMark starts a new timer, so an
-    /// earlier timer can hide a mark shown again more recently.
+    /// Hides the selection mark after 2 seconds. Each ShowSelectMark restarts the timer, so the
+    /// mark shows for 2 seconds from the latest selection.
     /// </summary>
     private IEnumerator SelectMarkDelay()
     {

@@ -333,6 +333,15 @@ public class TouchManager : MonoBehaviour {
 		myStyle.normal.textColor = Color.black;
 		myStyle.alignment = TextAnchor.UpperCenter;
 		
+		// A selected ghost or templar that has died takes its menu and its chosen ability with it,
+		// as its close button would, so battle touches work again.
+		if((MyTouchedUnit == "oghost" || MyTouchedUnit == "otempler" || GetTargetting() != string.Empty) && TargettingUnit == null)
+		{
+			MyTouchedUnit = string.Empty;
+			SetTagetting(string.Empty);
+			WarningString = string.Empty;
+		}
+		
 		// While a ghost is selected, this draws the lockdown and nuclear buttons, or cooldown
 		// buttons if its ability is active. TargettingUnit must be the ghost set in Controller,
 		// since getIsMagic is read every GUI pass.
@@ -535,9 +544,8 @@ public class TouchManager : MonoBehaviour {
 				// TouchPhase.Began.
 				if(aTouch.phase == TouchPhase.Ended)
 				{
-					// The ray is cast from Input.mousePosition rather than the touch's own
-					// position.
-					Ray a_Ray = MainCamera.camera.ScreenPointToRay(Input.mousePosition);
+					// The ray is cast from the lifted finger's own position.
+					Ray a_Ray = MainCamera.camera.ScreenPointToRay(aTouch.position);
 					
 					RaycastHit rayHit;
 					
@@ -813,7 +821,7 @@ public class TouchManager : MonoBehaviour {
 				Touch aTouch = Input.GetTouch(i);
 				if(aTouch.phase == TouchPhase.Began)
 				{
-					Ray a_Ray = MainCamera.camera.ScreenPointToRay(Input.mousePosition);
+					Ray a_Ray = MainCamera.camera.ScreenPointToRay(aTouch.position);
 					
 					RaycastHit rayHit;
 					

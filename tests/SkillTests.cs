@@ -120,6 +120,14 @@ public class SkillTests
 		Assert.Contains("NuclearButton", cool[1]);
 		Assert.Contains("OGhost(Clone) (inactive)", cool[1]);
 		Assert.Contains("nuclear 0", part[2]);
+		// A ghost killed with its menu open takes the menu with it: a marine can be selected next.
+		string gone = Battle(phone, 1, "Ghost=1 Marine=1 Nuclear_Amount=1 Population=3", 1,
+			"press TouchManager OnghostDeckSelect", "touch 1150 250", "press TouchManager OnMarinDeckSelect", "touch 1785 506",
+			"press TouchManager OnStartBattle", "wait 0.5", "tap OGhost(Clone)", Nuclear, "tap OGhost(Clone)", "tap OGhost(Clone)",
+			"wait 4", "show OGhost(Clone)", "tap OMarine(Clone)", "screen");
+		Assert.Contains("no object OGhost(Clone)", gone);
+		Assert.Contains("MagicCloseButton", gone.Substring(gone.LastIndexOf("screen:")));
+		Assert.DoesNotContain("[error]", gone);
 	}
 
 	[Fact]
@@ -152,10 +160,17 @@ public class SkillTests
 		Assert.Contains("elf 1", part[1]);
 		Assert.Contains("OElf(Clone) (active) at (94.70, 24.76, -18.84)", part[1]);
 		// The first bomb fell among the three defending marines: each lost 12 of 40.
-		Assert.Contains("effectAttack(Clone) (active) at (39.06, 24.79, -17.53)", part[1]);
+		Assert.Contains("effectAttack(Clone) (active) at (42.98, 24.79, -18.01)", part[1]);
 		Assert.Equal(3, Regex.Matches(part[1], @"width:28, height:10\) EnergyGreenTexture").Count);
 		Assert.Contains("text \"Use is possible once in one combat\"", part[1]);
 		Assert.Contains("elf 1", part[2]);
+		// The push follows the distance to the target: a tank far from the marines' line is not overshot.
+		string tank = Battle(phone, 14, "Marine=1 Population=1 Elf=2", 1,
+			"press TouchManager OnMarinDeckSelect", "touch 1400 250", "press TouchManager OnStartBattle",
+			"press TouchManager OnElfInWar", "wait 1", "show DTank(Clone)", "wait 3.2", "show effectAttack(Clone)");
+		float aim = float.Parse(Regex.Match(tank, @"DTank\(Clone\) \(active\) tag dtank0 at \((\S+),").Groups[1].Value);
+		float fell = float.Parse(Regex.Match(tank, @"effectAttack\(Clone\) \(active\) at \((\S+),").Groups[1].Value);
+		Assert.InRange(fell, aim - 15, aim + 15);
 	}
 
 	[Fact]
