@@ -75,7 +75,8 @@ public static partial class Scenes
 		touch.DGhost.GetComponent<DGhost>().bullet = Bullet("DLockBullet01", false);
 		touch.OElf.GetComponent<OElf>().bullet = Bullet("ElfBullet", true, typeof(ElfBullet));
 		touch.DElf.GetComponent<DElf>().bullet = Bullet("DElfBullet", true, typeof(DElfBullet));
-		// Elf bombs weigh 2.5 and 1.7: each elf's push, scaled by the distance to its target, lands its bomb about there.
+		// Elf bombs weigh 2.5 and 1.7: each elf's push, scaled by the distance to its target, lands
+		// its bomb about there.
 		touch.OElf.GetComponent<OElf>().bullet.rigidbody.mass = 2.5f;
 		touch.DElf.GetComponent<DElf>().bullet.rigidbody.mass = 1.7f;
 		// Mines fall from y 30 onto the island (a solid ball) and sense units with a wider trigger.

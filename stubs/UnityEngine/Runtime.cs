@@ -31,7 +31,8 @@ namespace UnityEngine
 	public static class Input
 	{
 		static readonly List<Touch> touches = new List<Touch>();
-		// The keys held in this frame and in the frame before: a key goes down in the first frame it is held.
+		// The keys held in this frame and in the frame before: a key goes down in the first frame
+		// it is held.
 		static HashSet<string> keys = new HashSet<string>(), heldBefore = new HashSet<string>();
 		static Vector3 mouse;
 
