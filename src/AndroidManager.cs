@@ -72,7 +72,7 @@ public class AndroidManager : MonoBehaviour {
 	}
 
 	public void showDialogCustomOneButtonEX() {//최종미션(validate2)완료지점 다이얼로그
-		activity.Call("showDialogCustomOneButton", GameVar.zzz);
+		activity.Call("showDialogCustomOneButton", GameVar.soldier_limit_text);
 	}
 
 	public void showToast(string content) {
@@ -253,10 +253,10 @@ public class AndroidManager : MonoBehaviour {
 
 				GameObject.Find("MenuManager").GetComponent<MenuManager>().SetMineral01();
 
-				showToast(GameVar.d);
+				showToast(GameVar.purchase_complete_text);
 
 			} else {
-				showToast(GameVar.e);
+				showToast(GameVar.not_enough_resources_text);
 			}
 		}
 
@@ -267,10 +267,10 @@ public class AndroidManager : MonoBehaviour {
 				GameVar.Gas -= 100;
 				GameVar.Thunder += 100;
 
-				showToast(GameVar.d);
+				showToast(GameVar.purchase_complete_text);
 
 			} else {
-				showToast(GameVar.e);
+				showToast(GameVar.not_enough_resources_text);
 			}
 		}
 
@@ -282,7 +282,7 @@ public class AndroidManager : MonoBehaviour {
 	private void showMenuDialogResult(string sort) {
 		if (sort == "0") {//보급기지 건설(1개생성제한).
 			if (GameVar.Supply[15]) {
-				showDialogCustomOneButton(GameVar.f);
+				showDialogCustomOneButton(GameVar.supply_limit_text);
 
 			} else {
 				GameObject.Find("MenuManager").GetComponent<MenuManager>().BuildCunstucture(sort);
@@ -291,7 +291,7 @@ public class AndroidManager : MonoBehaviour {
 
 		else if (sort == "1") {//병영(1개생성제한).
 			if (GameVar.Barrack[3]) {
-				showDialogCustomOneButton(GameVar.g);
+				showDialogCustomOneButton(GameVar.barrack_limit_text);
 
 			} else {
 				GameObject.Find("MenuManager").GetComponent<MenuManager>().BuildCunstucture(sort);
@@ -300,7 +300,7 @@ public class AndroidManager : MonoBehaviour {
 
 		else if (sort == "2") {//연구소(1개생성제한).
 			if (GameVar.EngineeringBay) {
-				showDialogCustomOneButton(GameVar.hh);
+				showDialogCustomOneButton(GameVar.single_building_limit_text);
 
 			} else {
 				GameObject.Find("MenuManager").GetComponent<MenuManager>().BuildCunstucture(sort);
@@ -309,7 +309,7 @@ public class AndroidManager : MonoBehaviour {
 
 		else if (sort == "3") {//정제소(1개생성제한).
 			if (GameVar.GasBuilding) {
-				showDialogCustomOneButton(GameVar.hh);
+				showDialogCustomOneButton(GameVar.single_building_limit_text);
 
 			} else {
 				GameObject.Find("MenuManager").GetComponent<MenuManager>().BuildCunstucture(sort);
@@ -318,7 +318,7 @@ public class AndroidManager : MonoBehaviour {
 
 		else if (sort == "4") {//아카데미(1개생성제한).
 			if (GameVar.Academy) {
-				showDialogCustomOneButton(GameVar.hh);
+				showDialogCustomOneButton(GameVar.single_building_limit_text);
 
 			} else {
 				GameObject.Find("MenuManager").GetComponent<MenuManager>().BuildCunstucture(sort);
@@ -327,7 +327,7 @@ public class AndroidManager : MonoBehaviour {
 
 		else if (sort == "5") {//팩토리(1개생성제한).
 			if (GameVar.Factory[1]) {
-				showDialogCustomOneButton(GameVar.h);
+				showDialogCustomOneButton(GameVar.factory_limit_text);
 
 			} else {
 				GameObject.Find("MenuManager").GetComponent<MenuManager>().BuildCunstucture(sort);
@@ -336,7 +336,7 @@ public class AndroidManager : MonoBehaviour {
 
 		else if (sort == "6") {//병기고(1개생성제한).
 			if (GameVar.Armery) {
-				showDialogCustomOneButton(GameVar.hh);
+				showDialogCustomOneButton(GameVar.single_building_limit_text);
 
 			} else {
 				GameObject.Find("MenuManager").GetComponent<MenuManager>().BuildCunstucture(sort);
@@ -345,7 +345,7 @@ public class AndroidManager : MonoBehaviour {
 
 		else if (sort == "7") {//과학보급기지(1개생성제한).
 			if (GameVar.Science) {
-				showDialogCustomOneButton(GameVar.hh);
+				showDialogCustomOneButton(GameVar.single_building_limit_text);
 
 			} else {
 				GameObject.Find("MenuManager").GetComponent<MenuManager>().BuildCunstucture(sort);
@@ -364,10 +364,10 @@ public class AndroidManager : MonoBehaviour {
 					GameVar.Mineral -= 50;
 					GameVar.Population += 1;
 
-					obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.i);
+					obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.marine_job);
 
 				} else {
-					showDialogCustomOneButton(GameVar.c);
+					showDialogCustomOneButton(GameVar.full_population_text);
 				}
 
 			} else {
@@ -382,10 +382,10 @@ public class AndroidManager : MonoBehaviour {
 					GameVar.Gas -= 100;
 					GameVar.Population += 2;
 
-					obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.j);
+					obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.ninja_job);
 
 				} else {
-					showDialogCustomOneButton(GameVar.c);
+					showDialogCustomOneButton(GameVar.full_population_text);
 				}
 
 			} else {
@@ -400,10 +400,10 @@ public class AndroidManager : MonoBehaviour {
 					GameVar.Gas -= 100;
 					GameVar.Population += 2;
 
-					obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.k);
+					obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.ghost_job);
 
 				} else {
-					showDialogCustomOneButton(GameVar.c);
+					showDialogCustomOneButton(GameVar.full_population_text);
 				}
 
 			} else {
@@ -418,10 +418,10 @@ public class AndroidManager : MonoBehaviour {
 					GameVar.Gas -= 100;
 					GameVar.Population += 2;
 
-					obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.l);
+					obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.templer_job);
 
 				} else {
-					showDialogCustomOneButton(GameVar.c);
+					showDialogCustomOneButton(GameVar.full_population_text);
 				}
 
 			} else {
@@ -439,13 +439,13 @@ public class AndroidManager : MonoBehaviour {
 			if (sort == "0") {//라이브 유닛 
 				if (GameVar.Mineral >= 1500 && GameVar.Gas >= 500) {
 					if (GameVar.LiveUnit_Opence_Upgrade >= 3) {
-						showToast(GameVar.o);
+						showToast(GameVar.live_offence_full_text);
 
 					} else {
 						GameVar.Mineral -= 1500;
 						GameVar.Gas -= 500;
 
-						obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.q);
+						obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.live_offence_job);
 					}
 
 				} else {
@@ -457,13 +457,13 @@ public class AndroidManager : MonoBehaviour {
 			if (sort == "1") {//라이브 유닛.
 				if (GameVar.Mineral >= 1500 && GameVar.Gas >= 500) {
 					if (GameVar.LiveUnit_Depence_Upgrade >= 3) {
-						showToast(GameVar.p);
+						showToast(GameVar.live_defence_full_text);
 
 					} else {
 						GameVar.Mineral -= 1500;
 						GameVar.Gas -= 500;
 
-						obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.r);
+						obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.live_defence_job);
 					}
 
 				} else {
@@ -472,7 +472,7 @@ public class AndroidManager : MonoBehaviour {
 			}
 
 		} else {
-			showToast(GameVar.nine);
+			showToast(GameVar.p9_required_text);
 		}
 
 	}
@@ -487,14 +487,14 @@ public class AndroidManager : MonoBehaviour {
 					GameVar.Mineral -= 500;
 					GameVar.Gas -= 200;
 
-					obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.t);
+					obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.endorphin_job);
 
 				} else {
 					GameObject.Find("MenuManager").GetComponent<MenuManager>().NotEnougthSound(1);
 				}
 
 			} else {
-				showToast(GameVar.s);
+				showToast(GameVar.endorphin_done_text);
 			}
 		}
 
@@ -503,7 +503,7 @@ public class AndroidManager : MonoBehaviour {
 				GameVar.Mineral -= 200;
 				GameVar.Gas -= 100;
 
-				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.u);
+				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.storm_job);
 
 			} else {
 				GameObject.Find("MenuManager").GetComponent<MenuManager>().NotEnougthSound(1);
@@ -520,13 +520,13 @@ public class AndroidManager : MonoBehaviour {
 			if (sort == "0") {//철갑 제작
 				if (GameVar.Mineral >= 1500 && GameVar.Gas >= 500) {
 					if (GameVar.IronUnit_Opence_Upgrade >= 3) {
-						showToast(GameVar.v);
+						showToast(GameVar.iron_offence_full_text);
 
 					} else {
 						GameVar.Mineral -= 1500;
 						GameVar.Gas -= 500;
 
-						obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.w);
+						obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.iron_offence_job);
 					}
 
 				} else {
@@ -537,13 +537,13 @@ public class AndroidManager : MonoBehaviour {
 			if (sort == "1") {//철갑 제작
 				if (GameVar.Mineral >= 1500 && GameVar.Gas >= 500) {
 					if (GameVar.IronUnit_Depence_Upgrade >= 3) {
-						showToast(GameVar.x);
+						showToast(GameVar.iron_defence_full_text);
 
 					} else {
 						GameVar.Mineral -= 1500;
 						GameVar.Gas -= 500;
 
-						obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.y);
+						obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.iron_defence_job);
 					}
 
 				} else {
@@ -552,7 +552,7 @@ public class AndroidManager : MonoBehaviour {
 			}
 
 		} else {
-			showToast(GameVar.nine);
+			showToast(GameVar.p9_required_text);
 		}
 
 	}
@@ -567,7 +567,7 @@ public class AndroidManager : MonoBehaviour {
 				GameVar.Mineral -= 200;
 				GameVar.Gas -= 100;
 
-				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.z);
+				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.lockdown_job);
 
 			} else {
 				GameObject.Find("MenuManager").GetComponent<MenuManager>().NotEnougthSound(1);
@@ -580,7 +580,7 @@ public class AndroidManager : MonoBehaviour {
 				GameVar.Mineral -= 200;
 				GameVar.Gas -= 100;
 
-				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.zz);
+				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.nuclear_job);
 
 			} else {
 				GameObject.Find("MenuManager").GetComponent<MenuManager>().NotEnougthSound(1);
@@ -599,10 +599,10 @@ public class AndroidManager : MonoBehaviour {
 					GameVar.Gas -= 150;
 					GameVar.Population += 2;
 
-					obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.m);
+					obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.tank_job);
 
 				} else {
-					showDialogCustomOneButton(GameVar.c);
+					showDialogCustomOneButton(GameVar.full_population_text);
 				}
 
 			} else {
@@ -617,10 +617,10 @@ public class AndroidManager : MonoBehaviour {
 					GameVar.Gas -= 150;
 					GameVar.Population += 2;
 
-					obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.n);
+					obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.goliath_job);
 
 				} else {
-					showDialogCustomOneButton(GameVar.c);
+					showDialogCustomOneButton(GameVar.full_population_text);
 				}
 
 			} else {
@@ -637,39 +637,39 @@ public class AndroidManager : MonoBehaviour {
 		GameVar.Save();
 		if (sort == "0") {
 			if (!GameVar.Tutorial01) {
-				showToast(GameVar.b);
+				showToast(GameVar.tutorial_loading_text);
 				GameVar.EnterPlanet = 15;
 				Application.LoadLevel("example1");
 			} else {
-				showToast(GameVar.a);
+				showToast(GameVar.tutorial_done_text);
 			}
 		}
 
 		if (sort == "1") {
 			if (!GameVar.Tutorial02) {
-				showToast(GameVar.b);
+				showToast(GameVar.tutorial_loading_text);
 				GameVar.EnterPlanet = 16;
 				Application.LoadLevel("example1");
 			} else {
-				showToast(GameVar.a);
+				showToast(GameVar.tutorial_done_text);
 			}
 		}
 		if (sort == "2") {
 			if (!GameVar.Tutorial03) {
-				showToast(GameVar.b);
+				showToast(GameVar.tutorial_loading_text);
 				GameVar.EnterPlanet = 17;
 				Application.LoadLevel("example1");
 			} else {
-				showToast(GameVar.a);
+				showToast(GameVar.tutorial_done_text);
 			}
 		}
 		if (sort == "3") {
 			if (!GameVar.Tutorial04) {
-				showToast(GameVar.b);
+				showToast(GameVar.tutorial_loading_text);
 				GameVar.EnterPlanet = 18;
 				Application.LoadLevel("example1");
 			} else {
-				showToast(GameVar.a);
+				showToast(GameVar.tutorial_done_text);
 			}
 		}
 	}

@@ -31,13 +31,13 @@ public class CtrAcademyPopUp : MonoBehaviour {
 	{
 		if(GameVar.SteamPec_Upgrade)
 		{
-			AndroidManager.Instance.showToast(GameVar.s);
+			AndroidManager.Instance.showToast(GameVar.endorphin_done_text);
 		}
 		else if(GameVar.Mineral >= 500 && GameVar.Gas >= 200)
 		{
 			GameVar.Mineral -= 500;
 			GameVar.Gas -= 200;
-			obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.t);
+			obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.endorphin_job);
 			aNormalPopup.SetActive(false);
 			StartCoroutine(delay ());
 		}
@@ -53,7 +53,7 @@ public class CtrAcademyPopUp : MonoBehaviour {
 		{
 			GameVar.Mineral -= 200;
 			GameVar.Gas -= 100;
-			obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.u);
+			obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.storm_job);
 			aNormalPopup.SetActive(false);
 			StartCoroutine(delay ());
 		}

@@ -26,11 +26,11 @@ public class CtrFUnitPopUp : MonoBehaviour {
 	}
 
 	public void OnBuyTank(){
-		OnBuy(GameVar.m);
+		OnBuy(GameVar.tank_job);
 	}
 
 	public void OnBuyGoliath(){
-		OnBuy(GameVar.n);
+		OnBuy(GameVar.goliath_job);
 	}
 
 	void OnBuy(string unit){
@@ -41,7 +41,7 @@ public class CtrFUnitPopUp : MonoBehaviour {
 				GameVar.Population += 2;
 				obj.GetComponent<BuildingProcess>().StartBuildTimer(unit);
 			}else if(GameVar.ANDROID){
-				AndroidManager.Instance.showDialogCustomOneButton (GameVar.c);
+				AndroidManager.Instance.showDialogCustomOneButton (GameVar.full_population_text);
 			}
 			aNormalPopup.SetActive(false);
 			StartCoroutine(delay());

@@ -41,7 +41,7 @@ public class CtrIronUpPopUp : MonoBehaviour {
 			{
 				if(GameVar.ANDROID)
 				{
-					AndroidManager.Instance.showToast(GameVar.v);
+					AndroidManager.Instance.showToast(GameVar.iron_offence_full_text);
 				}
 			}
 			else
@@ -50,7 +50,7 @@ public class CtrIronUpPopUp : MonoBehaviour {
 				GameVar.Mineral -= 1500;
 				GameVar.Gas -= 500;
 				
-				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.w);
+				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.iron_offence_job);
 				aNormalPopup.SetActive(false);
 				StartCoroutine(delay ());
 			}
@@ -71,7 +71,7 @@ public class CtrIronUpPopUp : MonoBehaviour {
 			{
 				if(GameVar.ANDROID)
 				{
-					AndroidManager.Instance.showToast(GameVar.x);
+					AndroidManager.Instance.showToast(GameVar.iron_defence_full_text);
 				}
 			}
 			else
@@ -79,7 +79,7 @@ public class CtrIronUpPopUp : MonoBehaviour {
 				GameVar.Mineral -= 1500;
 				GameVar.Gas -= 500;
 				
-				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.y);
+				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.iron_defence_job);
 				aNormalPopup.SetActive(false);
 				StartCoroutine(delay ());
 			}

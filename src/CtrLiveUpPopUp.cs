@@ -37,7 +37,7 @@ public class CtrLiveUpPopUp : MonoBehaviour {
 			{
 				if(GameVar.ANDROID)
 				{
-					AndroidManager.Instance.showToast(GameVar.o);
+					AndroidManager.Instance.showToast(GameVar.live_offence_full_text);
 				}
 			}
 			else
@@ -46,7 +46,7 @@ public class CtrLiveUpPopUp : MonoBehaviour {
 				GameVar.Mineral -= 1500;
 				GameVar.Gas -= 500;
 				
-				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.q);
+				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.live_offence_job);
 				aNormalPopup.SetActive(false);
 				StartCoroutine(delay ());
 			}
@@ -67,7 +67,7 @@ public class CtrLiveUpPopUp : MonoBehaviour {
 			{
 				if(GameVar.ANDROID)
 				{
-					AndroidManager.Instance.showToast(GameVar.p);
+					AndroidManager.Instance.showToast(GameVar.live_defence_full_text);
 				}
 			}
 			else
@@ -75,7 +75,7 @@ public class CtrLiveUpPopUp : MonoBehaviour {
 				GameVar.Mineral -= 1500;
 				GameVar.Gas -= 500;
 				
-				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.r);
+				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.live_defence_job);
 				aNormalPopup.SetActive(false);
 				StartCoroutine(delay ());
 			}

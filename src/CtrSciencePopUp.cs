@@ -39,7 +39,7 @@ public class CtrSciencePopUp : MonoBehaviour {
 			
 			
 			
-			obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.z);
+			obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.lockdown_job);
 			aNormalPopup.SetActive(false);
 			
 			
@@ -60,7 +60,7 @@ public class CtrSciencePopUp : MonoBehaviour {
 			GameVar.Mineral-=200;
 			GameVar.Gas -= 100;
 			
-			obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.zz);
+			obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.nuclear_job);
 			aNormalPopup.SetActive(false);
 			
 			StartCoroutine(delay ());

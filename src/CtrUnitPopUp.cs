@@ -32,9 +32,9 @@ public class CtrUnitPopUp : MonoBehaviour {
 			if(GameVar.TotalPupul >= GameVar.Population + 1){
 				GameVar.Mineral -= 50;
 				GameVar.Population ++;
-				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.i);
+				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.marine_job);
 			}else if(GameVar.ANDROID){
-				AndroidManager.Instance.showDialogCustomOneButton (GameVar.c);
+				AndroidManager.Instance.showDialogCustomOneButton (GameVar.full_population_text);
 			}
 			aNormalPopup.SetActive(false);
 			StartCoroutine(delay());
@@ -50,9 +50,9 @@ public class CtrUnitPopUp : MonoBehaviour {
 				GameVar.Mineral -= 80;
 				GameVar.Gas -= 40;
 				GameVar.Population += 2;
-				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.j);
+				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.ninja_job);
 			}else if(GameVar.ANDROID){
-				AndroidManager.Instance.showDialogCustomOneButton (GameVar.c);
+				AndroidManager.Instance.showDialogCustomOneButton (GameVar.full_population_text);
 			}
 			aNormalPopup.SetActive(false);
 			StartCoroutine(delay());
@@ -66,9 +66,9 @@ public class CtrUnitPopUp : MonoBehaviour {
 				GameVar.Mineral -= 80;
 				GameVar.Gas -= 40;
 				GameVar.Population += 2;
-				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.k);
+				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.ghost_job);
 			}else if(GameVar.ANDROID){
-				AndroidManager.Instance.showDialogCustomOneButton (GameVar.c);
+				AndroidManager.Instance.showDialogCustomOneButton (GameVar.full_population_text);
 			}
 			aNormalPopup.SetActive(false);
 			StartCoroutine(delay());
@@ -80,9 +80,9 @@ public class CtrUnitPopUp : MonoBehaviour {
 				GameVar.Mineral -= 80;
 				GameVar.Gas -= 40;
 				GameVar.Population += 2;
-				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.l);
+				obj.GetComponent<BuildingProcess>().StartBuildTimer(GameVar.templer_job);
 			}else if(GameVar.ANDROID){
-				AndroidManager.Instance.showDialogCustomOneButton (GameVar.c);
+				AndroidManager.Instance.showDialogCustomOneButton (GameVar.full_population_text);
 			}
 			aNormalPopup.SetActive(false);
 			StartCoroutine(delay());

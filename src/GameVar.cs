@@ -75,7 +75,8 @@ public class GameVar : MonoBehaviour
 	#region my building
 	/// <summary>
 	/// Supply, Barrack and Factory array sizes must match the loop bounds and numbered keys in Save
-	/// and Load, and the limits named in messages f, g and h.
+	/// and Load, and the limits named in supply_limit_text, barrack_limit_text and
+	/// factory_limit_text.
 	/// </summary>
 	public static bool[] Supply = new bool[16];
 	public static bool[] Barrack = new bool[4]; 
@@ -157,42 +158,42 @@ public class GameVar : MonoBehaviour
 	#endregion
 	
 	#region message strings
-	public static string a = "already completed the tutorial";
-	public static string b = "Loading Tutorial. wait..";
-	public static string c = "It is full population";
-	public static string d = "Purchase Complete";
-	public static string e = "not enough resources";
+	public static string tutorial_done_text = "already completed the tutorial";
+	public static string tutorial_loading_text = "Loading Tutorial. wait..";
+	public static string full_population_text = "It is full population";
+	public static string purchase_complete_text = "Purchase Complete";
+	public static string not_enough_resources_text = "not enough resources";
 	
 	/// <summary>
 	/// The limit in each message (16, 4, 2, 1) mirrors the building array sizes above.
 	/// </summary>
-	public static string f = "Construction disabled. Limit construction number of this buiding is 16";
-	public static string g = "Construction disabled. Limit construction number of this buiding is 4";
-	public static string h = "Construction disabled. Limit construction number of this buiding is 2";
-	public static string hh = "Construction disabled. Limit construction number of this buiding is 1";
+	public static string supply_limit_text = "Construction disabled. Limit construction number of this buiding is 16";
+	public static string barrack_limit_text = "Construction disabled. Limit construction number of this buiding is 4";
+	public static string factory_limit_text = "Construction disabled. Limit construction number of this buiding is 2";
+	public static string single_building_limit_text = "Construction disabled. Limit construction number of this buiding is 1";
 	
-	public static string i = "Marin";
-	public static string j = "Ninja";
-	public static string k = "Dark Ghost";
-	public static string l = "Wizard";
-	public static string m = "Tank";
-	public static string n = "Hulk Machine";
+	public static string marine_job = "Marin";
+	public static string ninja_job = "Ninja";
+	public static string ghost_job = "Dark Ghost";
+	public static string templer_job = "Wizard";
+	public static string tank_job = "Tank";
+	public static string goliath_job = "Hulk Machine";
 	
-	public static string o = "living offense upgrade is already fulled";
-	public static string p = "living defence upgrade is already fulled";
-	public static string q ="living offense up";
-	public static string r ="living defense up";
-	public static string s = "endorphin already has been upgraded";
-	public static string t = "endorphin";
-	public static string u = "storm";
-	public static string v = "already iron offense upgrade has fulled";
-	public static string w = "iron offense up";
-	public static string x = "already iron defence upgrade has fulled";
-	public static string y = "iron defense up";
+	public static string live_offence_full_text = "living offense upgrade is already fulled";
+	public static string live_defence_full_text = "living defence upgrade is already fulled";
+	public static string live_offence_job ="living offense up";
+	public static string live_defence_job ="living defense up";
+	public static string endorphin_done_text = "endorphin already has been upgraded";
+	public static string endorphin_job = "endorphin";
+	public static string storm_job = "storm";
+	public static string iron_offence_full_text = "already iron offense upgrade has fulled";
+	public static string iron_offence_job = "iron offense up";
+	public static string iron_defence_full_text = "already iron defence upgrade has fulled";
+	public static string iron_defence_job = "iron defense up";
 	
-	public static string z = "Space Warps";
-	public static string zz = "Nuclear";
-	public static string zzz = "exceeded the possible number of soldier";
+	public static string lockdown_job = "Space Warps";
+	public static string nuclear_job = "Nuclear";
+	public static string soldier_limit_text = "exceeded the possible number of soldier";
 	
 	public static string invade = "Input Population";
 	public static string invade_w = "The unit can be placed to start a fight";
@@ -219,7 +220,7 @@ public class GameVar : MonoBehaviour
 	public static string t2 = "Loading game data...";
 	public static string t3 = "Failed loading...";
 	public static string up03 = "Failed loading...";
-	public static string nine = "이르셰임행성까지 클리어한 후 업그레이드 가능합니다";
+	public static string p9_required_text = "이르셰임행성까지 클리어한 후 업그레이드 가능합니다";
 	public static string net = "Network Error\nExit from the room";
 	
 	//product purchase string

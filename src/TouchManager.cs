@@ -595,7 +595,7 @@ public class TouchManager : MonoBehaviour {
 										GameObject objMsg = (GameObject)Resources.Load("msg_obj", typeof(GameObject)) as GameObject;
 										GameObject Msg = (GameObject)Object.Instantiate(objMsg, new Vector3(280f,352f,-150f), Quaternion.identity);
 										
-										Msg.SendMessage("OnMsg", GameVar.zzz);
+										Msg.SendMessage("OnMsg", GameVar.soldier_limit_text);
 									}
 									else
 									{
@@ -633,7 +633,7 @@ public class TouchManager : MonoBehaviour {
 									GameObject objMsg = (GameObject)Resources.Load("msg_obj", typeof(GameObject)) as GameObject;
 									GameObject Msg = (GameObject)Object.Instantiate(objMsg, new Vector3(280f,352f,-150f), Quaternion.identity);
 									
-									Msg.SendMessage("OnMsg", GameVar.zzz);
+									Msg.SendMessage("OnMsg", GameVar.soldier_limit_text);
 								}
 								else
 								{
@@ -677,7 +677,7 @@ public class TouchManager : MonoBehaviour {
 										GameObject objMsg = (GameObject)Resources.Load("msg_obj", typeof(GameObject)) as GameObject;
 										GameObject Msg = (GameObject)Object.Instantiate(objMsg, new Vector3(280f,352f,-150f), Quaternion.identity);
 										
-										Msg.SendMessage("OnMsg", GameVar.zzz);
+										Msg.SendMessage("OnMsg", GameVar.soldier_limit_text);
 									}
 									else
 									{
@@ -708,7 +708,7 @@ public class TouchManager : MonoBehaviour {
 									GameObject objMsg = (GameObject)Resources.Load("msg_obj", typeof(GameObject)) as GameObject;
 									GameObject Msg = (GameObject)Object.Instantiate(objMsg, new Vector3(280f,352f,-150f), Quaternion.identity);
 									
-									Msg.SendMessage("OnMsg", GameVar.zzz);
+									Msg.SendMessage("OnMsg", GameVar.soldier_limit_text);
 								}
 								else
 								{
@@ -738,7 +738,7 @@ public class TouchManager : MonoBehaviour {
 									GameObject objMsg = (GameObject)Resources.Load("msg_obj", typeof(GameObject)) as GameObject;
 									GameObject Msg = (GameObject)Object.Instantiate(objMsg, new Vector3(280f,352f,-150f), Quaternion.identity);
 									
-									Msg.SendMessage("OnMsg", GameVar.zzz);
+									Msg.SendMessage("OnMsg", GameVar.soldier_limit_text);
 								}
 								else
 								{
@@ -782,7 +782,7 @@ public class TouchManager : MonoBehaviour {
 										GameObject objMsg = (GameObject)Resources.Load("msg_obj", typeof(GameObject));
 										GameObject Msg = (GameObject)Object.Instantiate(objMsg, new Vector3(280f,352f,-150f), Quaternion.identity);
 										
-										Msg.SendMessage("OnMsg", GameVar.zzz);
+										Msg.SendMessage("OnMsg", GameVar.soldier_limit_text);
 									}
 									else
 									{
