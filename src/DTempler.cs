@@ -108,7 +108,7 @@ public class DTempler : MonoBehaviour {
 		foreach(Collider hit in cols){			
 			if(hit.tag.Substring(0,1) == "o"){
 		
-					dist = (int)Mathf.Abs(Mathf.CeilToInt(Vector3.Distance(hit.gameObject.transform.position, t.position)));
+					dist = Mathf.Abs(Mathf.CeilToInt(Vector3.Distance(hit.gameObject.transform.position, t.position)));
 					if(isFirst) {
 						min_dist = dist;
 						isFirst = false;

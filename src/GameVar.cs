@@ -673,10 +673,9 @@ public class GameVar : MonoBehaviour
 	/// </summary>
 	static bool getBool(int value)
 	{
-		bool flag = false;
 		if(value == 1) return true;
 		else
-		return flag;
+		return false;
 	}
 	/// <summary>
 	/// Stores true as 1 and false as 0, the only values getBool treats consistently.

@@ -1324,10 +1324,7 @@ public class MenuManager : MonoBehaviour
                 // 15 shows in all, and further presses only show the "end" toast.
                 if (PlayerPrefs.GetInt("ads_availabe", 15) > 0)
                 {
-                    int num;
-                    num = PlayerPrefs.GetInt("ads_availabe", 15);
-                    --num;
-                    PlayerPrefs.SetInt("ads_availabe", num);
+                    PlayerPrefs.SetInt("ads_availabe", PlayerPrefs.GetInt("ads_availabe", 15) - 1);
                     // Unity Ads result callback. Only a ShowResult of "Finished" pays 300
                     // minerals, 150 gas and 50 thunder; a skipped or failed view pays nothing. The
                     // daily count was already decremented before the ad is shown, so a skipped ad

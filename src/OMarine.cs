@@ -147,8 +147,7 @@ public class OMarine : MonoBehaviour
             {
                 // The distance is rounded up to whole units, so defenders within the same unit
                 // count as a tie.
-                dist = (int)Mathf.Abs(Mathf.CeilToInt((Vector3.Distance(
-                    (hitColliders[i].gameObject.transform.position), t.position))));
+                dist = Mathf.Abs(Mathf.CeilToInt(Vector3.Distance(hitColliders[i].gameObject.transform.position, t.position)));
 
                 // isFirst is set back to true in Update whenever the target is lost, so the first
                 // defender of a fresh scan seeds min_dist.

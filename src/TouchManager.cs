@@ -592,7 +592,7 @@ public class TouchManager : MonoBehaviour {
 									if(GameVar.AvalablePopul+1 > GameVar.getAttackAvailablePopul(GameVar.EnterPlanet))
 									{
 										//한도 초과 팝업
-										GameObject objMsg = (GameObject)Resources.Load("msg_obj", typeof(GameObject)) as GameObject;
+										GameObject objMsg = (GameObject)Resources.Load("msg_obj", typeof(GameObject));
 										GameObject Msg = (GameObject)Object.Instantiate(objMsg, new Vector3(280f,352f,-150f), Quaternion.identity);
 										
 										Msg.SendMessage("OnMsg", GameVar.soldier_limit_text);
@@ -630,7 +630,7 @@ public class TouchManager : MonoBehaviour {
 								if(GameVar.AvalablePopul+2 > GameVar.getAttackAvailablePopul(GameVar.EnterPlanet))
 								{
 									//한도 초과 팝업
-									GameObject objMsg = (GameObject)Resources.Load("msg_obj", typeof(GameObject)) as GameObject;
+									GameObject objMsg = (GameObject)Resources.Load("msg_obj", typeof(GameObject));
 									GameObject Msg = (GameObject)Object.Instantiate(objMsg, new Vector3(280f,352f,-150f), Quaternion.identity);
 									
 									Msg.SendMessage("OnMsg", GameVar.soldier_limit_text);
@@ -674,7 +674,7 @@ public class TouchManager : MonoBehaviour {
 									if(GameVar.AvalablePopul+2 > GameVar.getAttackAvailablePopul(GameVar.EnterPlanet))
 									{
 										//한도 초과 팝업
-										GameObject objMsg = (GameObject)Resources.Load("msg_obj", typeof(GameObject)) as GameObject;
+										GameObject objMsg = (GameObject)Resources.Load("msg_obj", typeof(GameObject));
 										GameObject Msg = (GameObject)Object.Instantiate(objMsg, new Vector3(280f,352f,-150f), Quaternion.identity);
 										
 										Msg.SendMessage("OnMsg", GameVar.soldier_limit_text);
@@ -705,7 +705,7 @@ public class TouchManager : MonoBehaviour {
 								if(GameVar.AvalablePopul+2 > GameVar.getAttackAvailablePopul(GameVar.EnterPlanet))
 								{
 									//한도 초과 팝업
-									GameObject objMsg = (GameObject)Resources.Load("msg_obj", typeof(GameObject)) as GameObject;
+									GameObject objMsg = (GameObject)Resources.Load("msg_obj", typeof(GameObject));
 									GameObject Msg = (GameObject)Object.Instantiate(objMsg, new Vector3(280f,352f,-150f), Quaternion.identity);
 									
 									Msg.SendMessage("OnMsg", GameVar.soldier_limit_text);
@@ -735,7 +735,7 @@ public class TouchManager : MonoBehaviour {
 								if(GameVar.AvalablePopul+2 > GameVar.getAttackAvailablePopul(GameVar.EnterPlanet))
 								{
 									//한도 초과 팝업
-									GameObject objMsg = (GameObject)Resources.Load("msg_obj", typeof(GameObject)) as GameObject;
+									GameObject objMsg = (GameObject)Resources.Load("msg_obj", typeof(GameObject));
 									GameObject Msg = (GameObject)Object.Instantiate(objMsg, new Vector3(280f,352f,-150f), Quaternion.identity);
 									
 									Msg.SendMessage("OnMsg", GameVar.soldier_limit_text);
