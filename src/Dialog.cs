@@ -82,14 +82,14 @@ public class Dialog : MonoBehaviour {
 		else
 		{
 		// The +200 mineral and +100 gas are added before the popup. The popup then displays
-		// GameVar.r_m and GameVar.r_g.
+		// GameVar.victory_mineral and GameVar.victory_gas.
 		GameVar.Mineral = GameVar.Mineral + 200;
 		GameVar.Gas = GameVar.Gas + 100;
 		
 		GameObject ResultObj = Resources.Load("result_popup_ctr", typeof(GameObject)) as GameObject;
 		GameObject R = Instantiate(ResultObj, new Vector3(259, 352, -150), Quaternion.identity) as GameObject;
 		CtrResultPopUp aCtrResultPopUp = R.GetComponent<CtrResultPopUp>();
-		aCtrResultPopUp.Show_ResultPopUp(GameVar.r_m, GameVar.r_g, "SearchScene");
+		aCtrResultPopUp.Show_ResultPopUp(GameVar.victory_mineral, GameVar.victory_gas, "SearchScene");
 		}
 	}
 	IEnumerator GotDelay01() {
@@ -126,7 +126,7 @@ public class Dialog : MonoBehaviour {
 		GameObject R = Instantiate(ResultObj, new Vector3(259, 352, -150), Quaternion.identity) as GameObject;
 		CtrResultPopUp aCtrResultPopUp = R.GetComponent<CtrResultPopUp>();
 		
-		aCtrResultPopUp.Show_ResultPopUp(GameVar.t_m, GameVar.t_g, "SearchScene");
+		aCtrResultPopUp.Show_ResultPopUp(GameVar.tutorial_mineral, GameVar.tutorial_gas, "SearchScene");
 		// The tutorial flag is set after the popup is created, once the delay has passed.
 		GameVar.Tutorial01 = true;
 	}
@@ -139,7 +139,7 @@ public class Dialog : MonoBehaviour {
 		GameObject R = Instantiate(ResultObj, new Vector3(259, 352, -150), Quaternion.identity) as GameObject;
 		CtrResultPopUp aCtrResultPopUp = R.GetComponent<CtrResultPopUp>();
 		
-		aCtrResultPopUp.Show_ResultPopUp(GameVar.t_m, GameVar.t_g, "SearchScene");
+		aCtrResultPopUp.Show_ResultPopUp(GameVar.tutorial_mineral, GameVar.tutorial_gas, "SearchScene");
 		GameVar.Tutorial02 = true;
 	}
 	IEnumerator GotDelay04() {
@@ -151,7 +151,7 @@ public class Dialog : MonoBehaviour {
 		GameObject R = Instantiate(ResultObj, new Vector3(259, 352, -150), Quaternion.identity) as GameObject;
 		CtrResultPopUp aCtrResultPopUp = R.GetComponent<CtrResultPopUp>();
 		
-		aCtrResultPopUp.Show_ResultPopUp(GameVar.t_m, GameVar.t_g, "SearchScene");
+		aCtrResultPopUp.Show_ResultPopUp(GameVar.tutorial_mineral, GameVar.tutorial_gas, "SearchScene");
 		GameVar.Tutorial03 = true;
 	}
 	IEnumerator GotDelay05() {
@@ -161,7 +161,7 @@ public class Dialog : MonoBehaviour {
 		GameObject ResultObj = Resources.Load("result_popup_ctr", typeof(GameObject)) as GameObject;
 		GameObject R = Instantiate(ResultObj, new Vector3(259, 352, -150), Quaternion.identity) as GameObject;
 		CtrResultPopUp aCtrResultPopUp = R.GetComponent<CtrResultPopUp>();
-		aCtrResultPopUp.Show_ResultPopUp(GameVar.t_m, GameVar.t_g, "SearchScene");
+		aCtrResultPopUp.Show_ResultPopUp(GameVar.tutorial_mineral, GameVar.tutorial_gas, "SearchScene");
 		GameVar.Tutorial04 = true;
 	}
 	IEnumerator GotDelay06() {

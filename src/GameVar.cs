@@ -151,10 +151,10 @@ public class GameVar : MonoBehaviour
 	
 	#region buy variable
 
-	public static int r_m = 500;
-	public static int r_g = 250;
-	public static int t_m = 500;
-	public static int t_g = 250;
+	public static int victory_mineral = 500;
+	public static int victory_gas = 250;
+	public static int tutorial_mineral = 500;
+	public static int tutorial_gas = 250;
 	#endregion
 	
 	#region message strings
@@ -215,10 +215,10 @@ public class GameVar : MonoBehaviour
 	public static string mine01 = "1.This planet has mines installed\n";
 	public static string mine02 = "2.Mine is responsive to iron unit";
 
-	public static string t0 =  "Touch..";
-	public static string t1 = "Loading user info...";
-	public static string t2 = "Loading game data...";
-	public static string t3 = "Failed loading...";
+	public static string touch_text =  "Touch..";
+	public static string user_loading_text = "Loading user info...";
+	public static string data_loading_text = "Loading game data...";
+	public static string loading_failed_text = "Failed loading...";
 	public static string up03 = "Failed loading...";
 	public static string p9_required_text = "이르셰임행성까지 클리어한 후 업그레이드 가능합니다";
 	public static string net = "Network Error\nExit from the room";

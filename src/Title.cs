@@ -21,7 +21,7 @@ public class Title : MonoBehaviour {
 		GameVar.Load();
 
 		SetFont();
-		text = GameVar.t0;
+		text = GameVar.touch_text;
 
 		// Must run before Social.localUser is used in Update, so Social calls go through Play
 		// Games.
@@ -43,7 +43,7 @@ public class Title : MonoBehaviour {
 				if (Physics.Raycast (ray, out hit, 100.0f)) {
 
 					if(hit.transform.tag == "start" ){
-						text = GameVar.t1;
+						text = GameVar.user_loading_text;
 
 						//by goolge
 						if (!Social.localUser.authenticated) {
@@ -51,15 +51,15 @@ public class Title : MonoBehaviour {
 							// text, so the player can tap again to retry.
 							Social.localUser.Authenticate((bool success) => {
 								if (success) {
-									text = GameVar.t2;
+									text = GameVar.data_loading_text;
 									Application.LoadLevel("MenuScene");
 								}
 								else {
-									text = GameVar.t3;
+									text = GameVar.loading_failed_text;
 								}
 							});
 						} else{
-							text = GameVar.t2;
+							text = GameVar.data_loading_text;
 							Application.LoadLevel("MenuScene");
 						}
 						//end google
