@@ -29,8 +29,8 @@ public class CtrPopUp : MonoBehaviour
 			// left as it was.
 			if( param.Equals("marin"))
 			{
-				// Power comes from the GameVar values that ReSetMyUpgrade above has just computed from
-				// the current upgrade levels; HP is cut to an int.
+				// Power comes from the GameVar values that ReSetMyUpgrade above has just computed
+				// from the current upgrade levels; HP is cut to an int.
 				content.text = string.Format("*Marin(Living)*\nType : Nomal\nPopulation : 1\nFacility : Barrack\nPower : "+GameVar.DefenceUnitDamagedByOffenceMarineBullet+" HP : "+((int)GameVar.OMarineHP)+"\noffense up : "+GameVar.LiveUnit_Opence_Upgrade+"\ndefense up : "+GameVar.LiveUnit_Depence_Upgrade+"\nEndorphin : "+GetPossiblity(GameVar.SteamPec_Upgrade)+"\nEndorphin upgrade One time, Use Infinitely.\nEndorphin Upgrade Facility : Training school");
 				
 			}

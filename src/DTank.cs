@@ -334,14 +334,15 @@ public class DTank : MonoBehaviour {
 			Speed = 0;
 			SHOOT = false;
 			audio.PlayOneShot(audioClipLockDown);
-			this.StopCoroutine("LockDownDelay");
+			StopCoroutine("LockDownDelay");
 			StartCoroutine("LockDownDelay");
 		}		
 	}	
 	
 	
 	private IEnumerator LockDownDelay() {
-		// A new lock-down hit restarts this timer, so the tank is released that long after the latest hit.
+		// A new lock-down hit restarts this timer, so the tank is released that long after the
+		// latest hit.
 		yield return new WaitForSeconds(GameVar.GhostLockDownTime);	
 		SHOOT = true;
 		LockDownCircle.SetActive(false);

@@ -445,7 +445,8 @@ public class OTank : MonoBehaviour {
 			Speed = 0;
 			SHOOT = false;
 			audio.PlayOneShot(audioClipLockDown);
-			// A new lock-down hit restarts the timer, so the lock lasts its full time from the latest hit.
+			// A new lock-down hit restarts the timer, so the lock lasts its full time from the
+			// latest hit.
 			StopCoroutine("LockDownDelay");
 			StartCoroutine("LockDownDelay");
 		}
